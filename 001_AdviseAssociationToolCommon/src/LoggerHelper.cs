@@ -1,0 +1,76 @@
+using System.Configuration;
+
+namespace Advise.AssociationTool.Common
+{
+    public class LoggerHelper
+    {
+        #region CONSTANT
+        public const string LINE_SEPARATION = "------------------------------------";
+        #endregion
+
+        private static ProjectBase.Tools.Logging.CompositeLogger logger;
+
+        public static ProjectBase.Tools.Logging.CompositeLogger Logger
+        {
+            get
+            {
+                // Lazy creation with no lock: two threads reading Logger at the same time can both
+                // see null and each build a logger.
+                if (logger == null)
+                {
+                    InitLogger();
+                }
+
+                return logger;
+            }
+        }
+
+        private static void InitLogger()
+        {
+            // The field is assigned before any logger is added, so the Logger calls below return
+            // this instance rather than re-entering InitLogger.
+            logger = new ProjectBase.Tools.Logging.CompositeLogger();
+
+            ProjectBase.Tools.Logging.FileConfiguration config;
+            ProjectBase.Tools.Logging.FileConfiguration errorConfig;
+            ProjectBase.Tools.Logging.Logger l;
+
+            config = ConfigurationManager.GetSection("LoggingConfiguration/Custom/DebugFileConfiguration") as ProjectBase.Tools.Logging.FileConfiguration;
+            errorConfig = ConfigurationManager.GetSection("LoggingConfiguration/Custom/ErrorFileConfiguration") as ProjectBase.Tools.Logging.FileConfiguration;
+            // The default file section is used only when the custom debug section is absent; the
+            // error file section has no fallback.
+            if (config == null)
+            {
+                config = ConfigurationManager.GetSection("LoggingConfiguration/Default/FileConfiguration") as ProjectBase.Tools.Logging.FileConfiguration;
+            }
+
+            ProjectBase.Tools.Logging.EmailConfiguration mailConfig = ConfigurationManager.GetSection("LoggingConfiguration/Default/EmailConfiguration") as ProjectBase.Tools.Logging.EmailConfiguration;
+            ProjectBase.Tools.Logging.SocketConfiguration socketConfig = ConfigurationManager.GetSection("LoggingConfiguration/Default/SocketConfiguration") as ProjectBase.Tools.Logging.SocketConfiguration;
+            ProjectBase.Tools.Logging.EventConfiguration eventConfig = ConfigurationManager.GetSection("LoggingConfiguration/Default/EventConfiguration") as ProjectBase.Tools.Logging.EventConfiguration;
+
+            // A file logger is added only when its section exists, is enabled and gives a
+            // non-empty path; otherwise logging continues without that file.
+            if(config != null && config.Enabled && !string.IsNullOrEmpty(config.GetPath()))
+            {
+                l = new ProjectBase.Tools.Logging.FileLogger(config.GetPath(), config.MaxSize);
+                l.SeverityThreshold = config.Severity;
+                l.Formatter.FormatString = config.DateFormatString;
+                Logger.AddLogger(config.Name, l);
+            }
+
+            if(errorConfig != null && errorConfig.Enabled && !string.IsNullOrEmpty(errorConfig.GetPath()))
+            {
+                l = new ProjectBase.Tools.Logging.FileLogger(errorConfig.GetPath(), errorConfig.MaxSize);
+                l.SeverityThreshold = errorConfig.Severity;
+                l.Formatter.FormatString = errorConfig.DateFormatString;
+                Logger.AddLogger(errorConfig.Name, l);
+            }
+
+            // The debugger output logger is always added at DEBUG, whatever the configuration
+            // holds.
+            l = new ProjectBase.Tools.Logging.DebugLogger();
+            l.SeverityThreshold = ProjectBase.Tools.Logging.LogSeverity.DEBUG;
+            Logger.AddLogger("DebugLogger", l);
+        }
+    }
+}

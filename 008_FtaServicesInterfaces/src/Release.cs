@@ -1,0 +1,22 @@
+namespace Fta.Services.Interfaces
+{
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.vendor.example/XMLSchema/XTAConfig/")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.vendor.example/XMLSchema/XTAConfig/", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("CustomXsd", "1.0.4.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class Release {
+        
+        private string adviseHostNameField;
+        
+        public string adviseHostName {
+            get {
+                return this.adviseHostNameField;
+            }
+            set {
+                this.adviseHostNameField = value;
+            }
+        }
+    }
+}
