@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Security.Examples
+{
+    /// <summary>
+    /// One short subcommand per library job: "Security.Examples.exe &lt;command&gt; [arguments]".
+    /// </summary>
+    public static class Program
+    {
+        private static readonly Dictionary<string, Func<string[], int>> Commands =
+            new Dictionary<string, Func<string[], int>>(StringComparer.OrdinalIgnoreCase)
+            {
+            };
+
+        public static int Main(string[] args)
+        {
+            Func<string[], int> command;
+            if (args.Length == 0 || !Commands.TryGetValue(args[0], out command))
+            {
+                Console.WriteLine("Commands: " + string.Join(", ", Commands.Keys.OrderBy(k => k)));
+                return 1;
+            }
+            return command(args.Skip(1).ToArray());
+        }
+    }
+}
