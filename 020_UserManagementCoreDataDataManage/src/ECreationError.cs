@@ -12,5 +12,15 @@ namespace UserManagement.Core.Data.DataManagement {
     /// The entity to create already exists.
     /// </summary>
     AlreadyExists = 1,
+
+    /// <summary>
+    /// A user with the same name already exists.
+    /// </summary>
+    DuplicateUserName = 2,
+
+    /// <summary>
+    /// The membership provider refused to create the user (e.g. an invalid password).
+    /// </summary>
+    MembershipCreateUserError = 3,
   }
 }

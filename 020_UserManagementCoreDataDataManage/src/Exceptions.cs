@@ -17,6 +17,12 @@ namespace UserManagement.Core.Data.DataManagement {
     /// <param name="message">The error message for this exception.</param>
     /// <param name="inner">The inner exception for this exception.</param>
     public DeleteException(string message, Exception inner): base(message, inner) { }
+
+    /// <summary>
+    /// Creates a new instance of this Exception with the specified error message.
+    /// </summary>
+    /// <param name="message">The error message for this exception.</param>
+    public DeleteException(string message): base(message) { }
   }
 
   /// <summary>
@@ -48,5 +54,12 @@ namespace UserManagement.Core.Data.DataManagement {
 		  // construction; branch on Error rather than parsing the message text.
 		  Error = error;
 	  }
+
+    /// <summary>
+    /// Creates a new instance of this Exception with the specified error message;
+    /// <see cref="Error"/> is <see cref="ECreationError.Unknown"/>.
+    /// </summary>
+    /// <param name="message">The error message for this exception.</param>
+    public CreateException(string message): base(message) { }
   }
 }
