@@ -23,10 +23,10 @@ CREATE TABLE IF NOT EXISTS aspnet_UsersInRoles (
     PRIMARY KEY (UserId, RoleId)
 );
 CREATE TABLE IF NOT EXISTS aspnet_Profile (
-    UserName nvarchar(256) NOT NULL PRIMARY KEY COLLATE NOCASE,
-    PropertyNames ntext NOT NULL,
-    PropertyValues ntext NOT NULL,
-    LastUpdatedDate datetime NOT NULL
+    UserName nvarchar(256) NOT NULL COLLATE NOCASE,
+    PropertyName nvarchar(256) NOT NULL,
+    PropertyValue ntext NOT NULL,
+    PRIMARY KEY (UserName, PropertyName)
 );
 CREATE TABLE IF NOT EXISTS Groups (
     GroupId INTEGER PRIMARY KEY AUTOINCREMENT,
