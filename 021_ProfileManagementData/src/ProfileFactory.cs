@@ -6,6 +6,16 @@ namespace ProfileManagement.Data
     /// </summary>
     public class ProfileFactory
     {
+        /// <summary>
+        /// Mono's ProfileBase.Create asks for the type "ProfileCommon" by name only; it is in this
+        /// assembly.
+        /// </summary>
+        static ProfileFactory()
+        {
+            System.AppDomain.CurrentDomain.TypeResolve += (sender, args) =>
+                args.Name == "ProfileCommon" ? typeof(ProfileFactory).Assembly : null;
+        }
+
         #region public methods
         /// <summary>
         /// Retrieves the UserProfile for the specified username
