@@ -99,6 +99,8 @@ namespace UserManagement.Logic
         public void Rename(string newRoleName)
         {
             _roleDataManager.Rename(this.Role, newRoleName);
+            // Renaming replaces the role by a new one; this wrapper goes on with the new role.
+            this.Role = _roleDataManager.Get(newRoleName);
         }
 
         public ICollection<RightLogic> Rights

@@ -99,6 +99,9 @@ namespace UserManagement.DataManagement.DataManagers
                 // The name changes before the duplicate check in Save, so a clash with another
                 // group throws with the new name already set on this instance.
                 group.GroupName = newGroupName;
+                // Rights are linked to their group by name: an empty snapshot makes Save write
+                // every right again, under the new name.
+                group.PreviousRights.Clear();
                 Save(group);
             }
         }

@@ -61,6 +61,15 @@ namespace UserManagement.DataManagement.DataManagers
             }
         }
 
+        /// <summary>
+        /// Puts the saved entity and its rights in the cache.
+        /// </summary>
+        protected void UpdateCache<TEntity>(TEntity entity) where TEntity : IEntity, IRightsAssignable
+        {
+            _cache.Update(entity);
+            UpdateRightsFromCache(entity.Rights);
+        }
+
         protected void UpdateRightsFromCache(IEnumerable<Right> rights)
         {
             foreach (var right in rights)

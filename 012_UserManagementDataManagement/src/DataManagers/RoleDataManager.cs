@@ -147,9 +147,13 @@ namespace UserManagement.DataManagement.DataManagers
                 if (role.Users.Count > 0)
                     for (var i = 0; i < role.Users.Count; i++)
                         newRole.Users.Add(role.Users.ElementAt(i));
+                // Adding a right to the new role takes it from the old one (Right.RightsAssignable),
+                // so the loop walks a copy. The old role's snapshot drops the moved rights, so
+                // deleting the old role below does not delete them.
                 if (role.Rights.Count > 0)
-                    for (var i = 0; i < role.Rights.Count; i++)
-                        newRole.Rights.Add(role.Rights.ElementAt(i));
+                    foreach (var right in role.Rights.ToList())
+                        newRole.Rights.Add(right);
+                role.PreviousRights.ExceptWith(newRole.Rights);
 
                 // The new role is saved before the old one is emptied, so users and rights are
                 // held by one role at every step.

@@ -128,7 +128,7 @@ namespace UserManagement.DataManagement.DataManagers {
       // Lock user so that there are never 2 deletes at the same time
       lock (user) {
         // Group links are cleared and committed before the membership user is deleted, and the
-        // cache then drops the user through the ToDelete state.
+        // cache then drops the user through the Deleted state.
         user.Groups.Clear();
         using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork(true)) {
           unitOfWork.UserRepository.Save(user);
@@ -136,7 +136,7 @@ namespace UserManagement.DataManagement.DataManagers {
         }
         Membership.DeleteUser(user.UserName);
         user.Roles.Clear();
-        user.ChangeCacheState(EEntityCacheState.ToDelete);
+        user.ChangeCacheState(EEntityCacheState.Deleted);
         _cache.Update(user);
       }
     }

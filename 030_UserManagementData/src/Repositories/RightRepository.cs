@@ -57,9 +57,10 @@ namespace UserManagement.Data.Repositories
                 }
             }
 
-            // The role snapshots are set here, so rights loaded through this call are diffed
-            // correctly in RoleRepository.Save.
+            // The role and group snapshots are set here, so rights loaded through this call are
+            // diffed correctly in RoleRepository.Save and GroupRepository.Save/Delete.
             roles.ToList().ForEach(r => r.PreviousRights = new HashSet<Right>(r.Rights));
+            groups.ToList().ForEach(g => g.PreviousRights = new HashSet<Right>(g.Rights));
             return all;
         }
 

@@ -35,8 +35,8 @@ namespace UserManagement.Data.Repositories
 
 		public IEnumerable<Role> GetAll()
 		{
-			// Unlike groups, this does not set PreviousRights; RightRepository.GetAll sets it for
-			// the roles it is given.
+			// This does not set PreviousRights; RightRepository.GetAll sets it for the roles it is
+			// given.
 			return base.GetAll();
 		}
 
