@@ -56,8 +56,9 @@ namespace ProjectBase.WCF
             if (host.Description.Endpoints.Count == 0)
             {
                 // Default endpoints are added only when configuration declares none, and they are
-                // derived from the base addresses.
-                host.AddDefaultEndpoints();
+                // derived from the base addresses. Called through reflection: Mono has no
+                // AddDefaultEndpoints (it adds its default endpoint itself when the host opens).
+                typeof(ServiceHostBase).GetMethod("AddDefaultEndpoints")?.Invoke(host, null);
             }
 
             // The host is built first so the behavior inspected is the one WCF resolved from the

@@ -258,7 +258,7 @@ namespace ProjectBase.WMIEvent
                         if (failoverPending)
                         {
                             failoverPending = false;
-                            failoverTimer.Change(new TimeSpan(0, 0, 0, -1), new TimeSpan(0, 0, 0, -1));
+                            failoverTimer.Change(new TimeSpan(0, 0, 0, 0, -1), new TimeSpan(0, 0, 0, 0, -1));
                             failoverTimer.Dispose();
                         }
                         else

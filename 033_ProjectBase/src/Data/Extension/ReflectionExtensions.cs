@@ -168,9 +168,9 @@ namespace ProjectBase.Data.Extension
                 }
                 else
                 {
-                    // A non-lambda argument is taken as a value of the element type, as in
-                    // Contains(item) or ElementAt(index).
-                    types.Add(elementType);
+                    // A non-lambda argument is taken with its own type: the element type for
+                    // Contains(item), int for ElementAt(index).
+                    types.Add(predicate.Type);
                 }
             }
             
@@ -245,7 +245,7 @@ namespace ProjectBase.Data.Extension
         {
             var mi = typeof(LinqExtensions).GetMethod("ToStringOrEmpty");
 
-            return Expression.Call(mi, left, right);
+            return Expression.Call(mi, left);
         }
     }
 }

@@ -112,8 +112,8 @@ namespace ProjectBase.WCF.Behavior
                                   Namespace = XNamespace.Get(a.Value)
                               }).GroupBy(g => g.Prefix).ToDictionary(g => g.Key, g => g.First().Namespace);
 
-            // Null when no XML Schema namespace is declared; the tag searches below then look for
-            // ":include" and ":import".
+            // Null when no XML Schema namespace is declared, empty when it is the default one; the
+            // tag searches below then look for unprefixed "include" and "import".
             string xsdPrefix = namespaces.FirstOrDefault(s => s.Value == XNamespace.Get("http://www.w3.org/2001/XMLSchema")).Key;
 
             XmlDocument xDocument = new XmlDocument();
@@ -131,18 +131,20 @@ namespace ProjectBase.WCF.Behavior
                 sNode.RemoveChild(processingInstruction);
             }
 
-            XmlNodeList includes = xDocument.GetElementsByTagName(xsdPrefix + ":include");
+            // A schema in the default namespace has unprefixed tags.
+            string tagPrefix = string.IsNullOrEmpty(xsdPrefix) ? string.Empty : xsdPrefix + ":";
+            XmlNodeList includes = xDocument.GetElementsByTagName(tagPrefix + "include");
 
             UpdateNodes(includes);
 
-            XmlNodeList imports = xDocument.GetElementsByTagName(xsdPrefix + ":import");
+            XmlNodeList imports = xDocument.GetElementsByTagName(tagPrefix + "import");
 
             UpdateNodes(imports);
 
             // Ordered by namespace value, so the WSDL prefix comes first and the SOAP prefix
             // second.
             var wsdlPrefixs = from a in xDoc.Descendants().Attributes()
-                              where (a.IsNamespaceDeclaration && a.Value == "http://schemas.xmlsoap.org/wsdl/soap/" || a.Value == "http://schemas.xmlsoap.org/wsdl/")
+                              where (a.IsNamespaceDeclaration && (a.Value == "http://schemas.xmlsoap.org/wsdl/soap/" || a.Value == "http://schemas.xmlsoap.org/wsdl/"))
                               orderby a.Value
                               select a.Name.LocalName;
 

@@ -27,9 +27,8 @@ namespace ProjectBase.WCF.Duplex
         {
             lock (clients)
             {
-                // The query is lazy and runs after the lock is released, so enumerating it while
-                // another thread adds or removes can throw.
-                return clients.Select(c => c.Value);
+                // Copied under the lock, so later additions and removals do not change the result.
+                return clients.Select(c => c.Value).ToList();
             }
         }
 
