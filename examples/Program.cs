@@ -12,6 +12,14 @@ namespace Security.Examples
         private static readonly Dictionary<string, Func<string[], int>> Commands =
             new Dictionary<string, Func<string[], int>>(StringComparer.OrdinalIgnoreCase)
             {
+                { "serverbase", BaseExamples.ServerBase },
+                { "wcfbehaviors", BaseExamples.WcfBehaviors },
+                { "connectiontester", BaseExamples.ConnectionTester },
+                { "clientlist", BaseExamples.ClientList },
+                { "folderscan", BaseExamples.FolderScan },
+                { "linq", BaseExamples.Linq },
+                { "logging", BaseExamples.Logging },
+                { "metadata", BaseExamples.Metadata },
             };
 
         public static int Main(string[] args)
