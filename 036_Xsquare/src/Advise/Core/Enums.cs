@@ -31,7 +31,8 @@ namespace Advise.Core
         CreateMetadata,
         Retry,
         Reference,
-        FileTransfer
+        FileTransfer,
+        Unknown
     }
 
     public enum

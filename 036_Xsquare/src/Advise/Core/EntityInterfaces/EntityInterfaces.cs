@@ -1,0 +1,44 @@
+namespace Advise.Core.EntityInterfaces
+{
+    /// <summary>
+    /// A stored job.
+    /// </summary>
+    public interface IJob
+    {
+        long ID { get; }
+
+        bool HasBeenSent { get; }
+
+        /// <summary>
+        /// The object to lock on for the job and the jobs it belongs to.
+        /// </summary>
+        object GetRootSyncObject();
+    }
+
+    public interface IProperty
+    {
+        object FK { get; }
+
+        string Name { get; }
+
+        object Value { get; set; }
+    }
+
+    public interface IPropertyList
+    {
+    }
+
+    public enum EPropertyEntityType
+    {
+        eEntityXmlValueType
+    }
+
+    public interface IVersionable
+    {
+        byte[] Version { get; set; }
+    }
+
+    public enum EScanFolderType
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace Advise.Core.JobProcessors
+{
+    /// <summary>
+    /// Configures and releases remote job processors.
+    /// </summary>
+    public interface IJobProcessorConfigurationClient
+    {
+    }
+
+    public interface IFtaConfigurationClient : IJobProcessorConfigurationClient
+    {
+    }
+}
