@@ -20,6 +20,11 @@ namespace Security.Examples
                 { "linq", BaseExamples.Linq },
                 { "logging", BaseExamples.Logging },
                 { "metadata", BaseExamples.Metadata },
+                { "notifications", JobModelExamples.Notifications },
+                { "job-xml", JobModelExamples.JobXml },
+                { "job-convert", JobModelExamples.JobConvert },
+                { "job-merge", JobModelExamples.JobMerge },
+                { "job-properties", JobModelExamples.JobProperties },
             };
 
         public static int Main(string[] args)

@@ -14,8 +14,7 @@ namespace Advise.Jobs.Internal.Wrapping
 		public Type SourceType { get; private set; }
 		public Type DestinationType { get; private set; }
 		/// <summary>
-		/// Its value is copied into the merger's Continue flag, so setting it true lets the merge
-		/// go on.
+		/// Setting it true stops the merge of the two elements; left false, the merge goes on.
 		/// </summary>
 		public bool StopMerge { get; set; }
 
@@ -57,7 +56,7 @@ namespace Advise.Jobs.Internal.Wrapping
 				{
 					DifferentTypesDetectedArgs subargs = new DifferentTypesDetectedArgs(e.SourceType, e.DestinationType);
 					UnmergeableTypesDetected(sender, subargs);
-					e.Continue = subargs.StopMerge;
+					e.Continue = !subargs.StopMerge;
 				}
 			}
 		}

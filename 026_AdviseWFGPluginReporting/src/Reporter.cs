@@ -120,19 +120,19 @@ namespace Advise.WFG.Plugin.Reporting
             entries.Add("notification_type",3);
             // The job Id becomes the notification key; when the Id is absent the key is null and
             // the sender replaces it with an empty string.
-            var key =SetEntries(genericconfig, EJobInfoKeys.Id, EJobKey.JI_ID, entries);
-            SetEntries(genericconfig, EJobInfoKeys.State, EJobKey.JI_State, entries);
-            SetEntries(genericconfig, EJobInfoKeys.Status, EJobKey.JI_Status, entries);
-            SetEntries(genericconfig, EJobInfoKeys.StatusExtraInfo, EJobKey.JI_StatusExtraInfo, entries);
-            SetEntries(genericconfig, EJobInfoKeys.Completion, EJobKey.JI_Completion, entries);
-            SetEntries(genericconfig, EJobInfoKeys.CurrentStep, EJobKey.JI_CurrentStep, entries);
-            SetEntries(genericconfig, EJobInfoKeys.TotalStep, EJobKey.JI_TotalSteps, entries);
-            SetEntries(genericconfig, EJobInfoKeys.StartDateTime, EJobKey.JI_Started, entries);
-            SetEntries(genericconfig, EJobInfoKeys.EndDateTime, EJobKey.JI_Done, entries);
+            var key =SetEntries(genericconfig, EJobInfoKeys.Id, EJobKey.jobid_advise, entries);
+            SetEntries(genericconfig, EJobInfoKeys.State, EJobKey.state, entries);
+            SetEntries(genericconfig, EJobInfoKeys.Status, EJobKey.xstatus_statuscode, entries);
+            SetEntries(genericconfig, EJobInfoKeys.StatusExtraInfo, EJobKey.xstatus_extrainfo, entries);
+            SetEntries(genericconfig, EJobInfoKeys.Completion, EJobKey.status_percentcompleted, entries);
+            SetEntries(genericconfig, EJobInfoKeys.CurrentStep, EJobKey.status_currentstep, entries);
+            SetEntries(genericconfig, EJobInfoKeys.TotalStep, EJobKey.status_totalstep, entries);
+            SetEntries(genericconfig, EJobInfoKeys.StartDateTime, EJobKey.status_start_datetime, entries);
+            SetEntries(genericconfig, EJobInfoKeys.EndDateTime, EJobKey.status_end_datetime, entries);
             // The targets count is copied through as a string and also drives the loop below; an
             // absent or non-numeric count sends no target entries, and zero or a negative count
             // adds none.
-            var targetstring = SetEntries(genericconfig, EJobInfoKeys.TargetsCount, EJobKey.JI_TargetsCount, entries);
+            var targetstring = SetEntries(genericconfig, EJobInfoKeys.TargetsCount, EJobKey.targets_number, entries);
             int targetcount;
             if (int.TryParse(targetstring,out targetcount))
             {
@@ -140,12 +140,12 @@ namespace Advise.WFG.Plugin.Reporting
                 {
                     // Targets are read as the info key name followed by the index, e.g. "State0",
                     // and written under the target key with XNUM replaced by that index, e.g.
-                    // JT_State_0.
-                    SetEntries(genericconfig, EJobTargetInfoKeys.State, EJobTargetKey.JT_State_XNUM, entries, i);
-                    SetEntries(genericconfig, EJobTargetInfoKeys.Status, EJobTargetKey.JT_Status_XNUM, entries, i);
-                    SetEntries(genericconfig, EJobTargetInfoKeys.StatusExtraInfo, EJobTargetKey.JT_StatusExtraInfo_XNUM, entries, i);
-                    SetEntries(genericconfig, EJobTargetInfoKeys.Completion, EJobTargetKey.JT_Completion_XNUM, entries, i);
-                    SetEntries(genericconfig, EJobTargetInfoKeys.Destination, EJobTargetKey.JT_Destination_XNUM, entries, i);
+                    // targets_target0_state.
+                    SetEntries(genericconfig, EJobTargetInfoKeys.State, EJobTargetKey.targets_targetXNUM_state, entries, i);
+                    SetEntries(genericconfig, EJobTargetInfoKeys.Status, EJobTargetKey.targets_targetXNUM_xstatus_statuscode, entries, i);
+                    SetEntries(genericconfig, EJobTargetInfoKeys.StatusExtraInfo, EJobTargetKey.targets_targetXNUM_xstatus_extrainfo, entries, i);
+                    SetEntries(genericconfig, EJobTargetInfoKeys.Completion, EJobTargetKey.targets_targetXNUM_status_percentcompleted, entries, i);
+                    SetEntries(genericconfig, EJobTargetInfoKeys.Destination, EJobTargetKey.targets_targetXNUM_destination, entries, i);
                 }
             }
 

@@ -20,19 +20,19 @@ namespace Advise.WFG.ListeningModule.Impl
         {
             var infos = new List<Entry>(new[]
             {
-                new Entry {Key = EJobKey.AdviseJobId.ToString(), Value = jobId.ToString(CultureInfo.InvariantCulture)},
+                new Entry {Key = EJobKey.jobid_advise.ToString(), Value = jobId.ToString(CultureInfo.InvariantCulture)},
                 new Entry
                 {
-                    Key = EJobKey.ReceiverTotalCount.ToString(),
+                    Key = EJobKey.targets_number.ToString(),
                     Value = targetNumber.ToString(CultureInfo.InvariantCulture)
                 },
-                new Entry {Key = EJobKey.State.ToString(), Value = state},
+                new Entry {Key = EJobKey.state.ToString(), Value = state},
                 new Entry{Key = "notification_type", Value="3"},
             });
 
             if (!string.IsNullOrEmpty(statusCode))
             {
-                infos.Add(new Entry {Key = EJobKey.StatusCode.ToString(), Value = statusCode});
+                infos.Add(new Entry {Key = EJobKey.xstatus_statuscode.ToString(), Value = statusCode});
             }
 
             return new JobInfo(infos.ToArray(), null);
@@ -58,31 +58,31 @@ namespace Advise.WFG.ListeningModule.Impl
             {
                 new Entry
                 {
-                    Key = EJobKey.AdviseJobId.ToString(),
+                    Key = EJobKey.jobid_advise.ToString(),
                     Value = status.ID.ToString(CultureInfo.InvariantCulture)
                 },
                 // Target Number has no meaning for a MoveStatus, set it to an arbitrary value
-                new Entry {Key = EJobKey.ReceiverTotalCount.ToString(), Value = 0.ToString(CultureInfo.InvariantCulture)},
-                new Entry {Key = EJobKey.State.ToString(), Value = status.JobState.Value},
-                new Entry {Key = EJobKey.PreviousState.ToString(), Value = previousState},
+                new Entry {Key = EJobKey.targets_number.ToString(), Value = 0.ToString(CultureInfo.InvariantCulture)},
+                new Entry {Key = EJobKey.state.ToString(), Value = status.JobState.Value},
+                new Entry {Key = EJobKey.previous_state.ToString(), Value = previousState},
                 new Entry{Key = "notification_type", Value="3"},
             });
 
             // The status code entry is added only when the job carries a status.
             if (status.Status != null)
             {
-                infos.Add(new Entry {Key = EJobKey.StatusCode.ToString(), Value = status.Status.internalCode});
+                infos.Add(new Entry {Key = EJobKey.xstatus_statuscode.ToString(), Value = status.Status.internalCode});
             }
 
             // For a transfer, the placeholder receiver count of 0 is removed first so only one
-            // ReceiverTotalCount entry remains, set to the destination count.
+            // targets_number entry remains, set to the destination count.
             var transferStatus = status as TransferStatus;
             if (transferStatus != null)
             {
-                infos.RemoveAll(e => e.Key == EJobKey.ReceiverTotalCount.ToString());
+                infos.RemoveAll(e => e.Key == EJobKey.targets_number.ToString());
                 infos.Add(new Entry
                 {
-                    Key = EJobKey.ReceiverTotalCount.ToString(),
+                    Key = EJobKey.targets_number.ToString(),
                     Value = transferStatus.Dests.Count().ToString(CultureInfo.InvariantCulture)
                 });
 
@@ -93,14 +93,14 @@ namespace Advise.WFG.ListeningModule.Impl
                 {
                     infos.Add(new Entry
                     {
-                        Key = EJobTargetKey.Destination.ToString().Replace("XNUM", i.ToString(CultureInfo.InvariantCulture)),
+                        Key = EJobTargetKey.targets_targetXNUM_destination.ToString().Replace("XNUM", i.ToString(CultureInfo.InvariantCulture)),
                         Value = d.DestinationPath ?? string.Empty
                     });
                     // A destination without status gets no status entry, so the status indexes can
                     // have gaps.
                     if (d.Status != null)
                     {
-                        var key = EJobTargetKey.DestinationStatus.ToString().Replace("XNUM", i.ToString(CultureInfo.InvariantCulture));
+                        var key = EJobTargetKey.targets_targetXNUM_xstatus_statuscode.ToString().Replace("XNUM", i.ToString(CultureInfo.InvariantCulture));
                         var value = d.Status.internalCode;
 
                         infos.Add(new Entry{Key = key, Value = value});

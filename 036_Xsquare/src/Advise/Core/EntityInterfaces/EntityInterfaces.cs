@@ -15,19 +15,6 @@ namespace Advise.Core.EntityInterfaces
         object GetRootSyncObject();
     }
 
-    public interface IProperty
-    {
-        object FK { get; }
-
-        string Name { get; }
-
-        object Value { get; set; }
-    }
-
-    public interface IPropertyList
-    {
-    }
-
     public enum EPropertyEntityType
     {
         eEntityXmlValueType

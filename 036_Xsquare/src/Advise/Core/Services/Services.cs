@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Advise.Core.DataInterfaces;
 using Advise.Core.EntityInterfaces;
 using Advise.Core.XmlInterfaces;
 
