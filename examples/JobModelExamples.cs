@@ -84,16 +84,23 @@ namespace Security.Examples
         public static int JobXml(string[] args)
         {
             var helper = new XmlJobHelper();
-            string xml = File.ReadAllText(args[0]);
-            IXmlJob[] jobs = xml.Contains("TORBETOR_XFile_Job_List")
-                ? new V1JobList(new XmlHelper<TORBETOR_XFile_Job_List>().Deserialize(xml)).JobDtos
-                : new[] { helper.CreateJobFromString(xml) };
-            foreach (var job in jobs)
+            foreach (var job in ReadJobs(helper, args[0]))
             {
                 Console.WriteLine("{0} '{1}' ({2}){3}", job.GetType().Name, job.XmlId, job.JobType, Describe(job));
                 Console.WriteLine(helper.CreateXmlFromJob(job));
             }
             return 0;
+        }
+
+        /// <summary>
+        /// The job of a job file, or the jobs of a V1 job list.
+        /// </summary>
+        private static IXmlJob[] ReadJobs(XmlJobHelper helper, string path)
+        {
+            string xml = File.ReadAllText(path);
+            return xml.Contains("TORBETOR_XFile_Job_List")
+                ? new V1JobList(new XmlHelper<TORBETOR_XFile_Job_List>().Deserialize(xml)).JobDtos
+                : new[] { helper.CreateJobFromString(xml) };
         }
 
         private static string Describe(IXmlJob job)
@@ -109,29 +116,29 @@ namespace Security.Examples
         }
 
         /// <summary>
-        /// job-convert FILE: converts a V1 job to V2 and writes the V2 XML.
+        /// job-convert FILE: converts the V1 jobs of FILE (a job or a job list) to V2 and writes
+        /// the V2 XML.
         /// </summary>
         public static int JobConvert(string[] args)
         {
             var helper = new XmlJobHelper();
-            var v1Job = helper.CreateJobFromString(File.ReadAllText(args[0])) as V1JobWrapper;
-            if (v1Job == null)
+            var converter = new V1ToV2Converter(new ConsoleLogger());
+            int result = 0;
+            foreach (var v1Job in ReadJobs(helper, args[0]).OfType<V1JobWrapper>())
             {
-                Console.WriteLine("Not a V1 job");
-                return 1;
+                try
+                {
+                    JobWrapper v2Job = converter.CreateV2JobFromV1Job(v1Job);
+                    Console.WriteLine("{0} '{1}' ({2}){3}", v2Job.GetType().Name, v2Job.XmlId, v2Job.JobType, Describe(v2Job));
+                    Console.WriteLine(helper.CreateXmlFromJob(v2Job));
+                }
+                catch (Advise.Core.Exceptions.V1ToV2ConversionException e)
+                {
+                    Console.WriteLine("Conversion of '{0}' failed: {1}", v1Job.XmlId, e.Message);
+                    result = 1;
+                }
             }
-            try
-            {
-                JobWrapper v2Job = new V1ToV2Converter(new ConsoleLogger()).CreateV2JobFromV1Job(v1Job);
-                Console.WriteLine("{0} '{1}' ({2}){3}", v2Job.GetType().Name, v2Job.XmlId, v2Job.JobType, Describe(v2Job));
-                Console.WriteLine(helper.CreateXmlFromJob(v2Job));
-                return 0;
-            }
-            catch (Advise.Core.Exceptions.V1ToV2ConversionException e)
-            {
-                Console.WriteLine("Conversion failed: " + e.Message);
-                return 1;
-            }
+            return result;
         }
 
         /// <summary>

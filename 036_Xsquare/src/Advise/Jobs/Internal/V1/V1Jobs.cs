@@ -42,7 +42,19 @@ namespace Advise.Jobs.Internal.V1
 
         public string Job_Train_Out_TC;
 
-        public DTC Job_Train_Out_DTC;
+        private DTC trainOutDtc;
+
+        /// <summary>
+        /// Written only once set (or read from the XML).
+        /// </summary>
+        public DTC Job_Train_Out_DTC
+        {
+            get { return trainOutDtc; }
+            set { trainOutDtc = value; Job_Train_Out_DTCSpecified = true; }
+        }
+
+        [XmlIgnore]
+        public bool Job_Train_Out_DTCSpecified;
 
         [XmlIgnore]
         public bool? IsGraphicalSequenceIsToFile;
