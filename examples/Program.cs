@@ -12,6 +12,19 @@ namespace Security.Examples
         private static readonly Dictionary<string, Func<string[], int>> Commands =
             new Dictionary<string, Func<string[], int>>(StringComparer.OrdinalIgnoreCase)
             {
+                { "serverbase", BaseExamples.ServerBase },
+                { "wcfbehaviors", BaseExamples.WcfBehaviors },
+                { "connectiontester", BaseExamples.ConnectionTester },
+                { "clientlist", BaseExamples.ClientList },
+                { "folderscan", BaseExamples.FolderScan },
+                { "linq", BaseExamples.Linq },
+                { "logging", BaseExamples.Logging },
+                { "metadata", BaseExamples.Metadata },
+                { "notifications", JobModelExamples.Notifications },
+                { "job-xml", JobModelExamples.JobXml },
+                { "job-convert", JobModelExamples.JobConvert },
+                { "job-merge", JobModelExamples.JobMerge },
+                { "job-properties", JobModelExamples.JobProperties },
             };
 
         public static int Main(string[] args)
