@@ -25,6 +25,10 @@ namespace Security.Examples
                 { "job-convert", JobModelExamples.JobConvert },
                 { "job-merge", JobModelExamples.JobMerge },
                 { "job-properties", JobModelExamples.JobProperties },
+                { "users-admin", UserStoreExamples.Admin },
+                { "users-allowed", UserStoreExamples.Allowed },
+                { "users-profile", UserStoreExamples.Profile },
+                { "users-show", UserStoreExamples.Show },
             };
 
         public static int Main(string[] args)
