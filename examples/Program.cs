@@ -29,6 +29,7 @@ namespace Security.Examples
                 { "users-allowed", UserStoreExamples.Allowed },
                 { "users-profile", UserStoreExamples.Profile },
                 { "users-show", UserStoreExamples.Show },
+                { "reporter", GatewayExamples.Reporter },
             };
 
         public static int Main(string[] args)

@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using ProjectBase.Notification;
 
 namespace torbetor.services.notification
 {
@@ -6,7 +7,7 @@ namespace torbetor.services.notification
     /// One key/value entry of a notification of the notification service.
     /// </summary>
     [DataContract]
-    public class Entry
+    public class Entry : IEntry
     {
         [DataMember]
         public string Key { get; set; }

@@ -1,0 +1,12 @@
+namespace ProjectBase.Notification
+{
+    /// <summary>
+    /// One key/value entry of a notification.
+    /// </summary>
+    public interface IEntry
+    {
+        string Key { get; }
+
+        string Value { get; }
+    }
+}
