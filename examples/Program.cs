@@ -25,6 +25,9 @@ namespace Security.Examples
                 { "job-convert", JobModelExamples.JobConvert },
                 { "job-merge", JobModelExamples.JobMerge },
                 { "job-properties", JobModelExamples.JobProperties },
+                { "wf-source", WorkflowExamples.SourceInfo },
+                { "wf-scanfolder", WorkflowExamples.ScanFolder },
+                { "wf-referencing", WorkflowExamples.Referencing },
             };
 
         public static int Main(string[] args)

@@ -46,7 +46,7 @@ namespace ReferencingAgent.Workflow
                 }
 
                 // Ensure the metadata contains the root node
-                var destMetadataDocument = new XDocument(new XElement("DestMetadata", metadataXDocument.Root.Descendants()));
+                var destMetadataDocument = new XDocument(new XElement("DestMetadata", metadataXDocument.Root.Elements()));
                 // Remaining root attributes are copied onto the new root; the type attribute is
                 // already gone.
                 metadataXDocument.Root.Attributes().ForEach(destMetadataDocument.Root.Add);

@@ -1,4 +1,5 @@
 using System;
+using System.Xml;
 using System.Xml.Serialization;
 
 namespace Advise.Jobs
@@ -100,12 +101,18 @@ namespace Advise.Jobs
     }
 
     /// <summary>
-    /// Metadata of a destination, read from a metadata service.
+    /// Metadata of a destination, read from a metadata service: whatever elements and attributes
+    /// the service gives.
     /// </summary>
     [Serializable]
     [XmlRoot("DestMetadata", Namespace = "")]
     public class DestMetadata
     {
+        [XmlAnyElement]
+        public XmlElement[] Any;
+
+        [XmlAnyAttribute]
+        public XmlAttribute[] AnyAttr;
     }
 
     /// <summary>
