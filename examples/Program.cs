@@ -28,6 +28,10 @@ namespace Security.Examples
                 { "wf-source", WorkflowExamples.SourceInfo },
                 { "wf-scanfolder", WorkflowExamples.ScanFolder },
                 { "wf-referencing", WorkflowExamples.Referencing },
+                { "users-admin", UserStoreExamples.Admin },
+                { "users-allowed", UserStoreExamples.Allowed },
+                { "users-profile", UserStoreExamples.Profile },
+                { "users-show", UserStoreExamples.Show },
             };
 
         public static int Main(string[] args)
