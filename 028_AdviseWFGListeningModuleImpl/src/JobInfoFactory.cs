@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using Advise.JobNotification;
 using Advise.Jobs.Jobs;
+using ProjectBase.Tools.Logging;
 using torbetor.services.notification;
 
 namespace Advise.WFG.ListeningModule.Impl
@@ -42,7 +43,7 @@ namespace Advise.WFG.ListeningModule.Impl
         /// Previous state comes from the "XsqInternalPreviousJobState" property and stays null when
         /// absent.
         /// </summary>
-        public static JobInfo Create(Jobs.Jobs.JobStatus status)
+        public static JobInfo Create(Jobs.Jobs.JobStatus status, Logger logger)
         {
             string previousState = null;
             if (status.Properties != null)
@@ -112,7 +113,7 @@ namespace Advise.WFG.ListeningModule.Impl
 
             }
 
-            return new JobInfo(infos.ToArray(), null);
+            return new JobInfo(infos.ToArray(), logger);
         }
     }
 }

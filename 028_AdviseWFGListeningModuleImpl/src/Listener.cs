@@ -6,6 +6,7 @@ using System.Linq;
 using System.ServiceModel;
 using System.Threading;
 using System.Threading.Tasks;
+using Advise.JobNotification;
 using Advise.JobNotificationObserver;
 using Advise.Jobs;
 using Advise.Jobs.InternalClient;
@@ -557,7 +558,7 @@ namespace Advise.WFG.ListeningModule.Impl
         {
             try
             {
-                var infos = JobInfoFactory.Create(job);
+                var infos = JobInfoFactory.Create(job, new BitFactoryLoggerAdapter(_logger));
 
                 // Retries every RetryTimeout (2 s) until all matching callbacks succeed or Dispose
                 // cancels.
