@@ -12,6 +12,7 @@ namespace Security.Examples
         private static readonly Dictionary<string, Func<string[], int>> Commands =
             new Dictionary<string, Func<string[], int>>(StringComparer.OrdinalIgnoreCase)
             {
+                { "linx-api", VideoServerExamples.LinxApi },
             };
 
         public static int Main(string[] args)
