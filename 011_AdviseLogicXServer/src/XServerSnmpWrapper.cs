@@ -7,6 +7,7 @@ using System.Net;
 using ProjectBase.Tools.Logging;
 using Advise.Core.XServerInterfaces;
 using Advise.Common.Tools.Logging;
+using EXServerState = Advise.Core.XServerInterfaces.EXServerState;
 
 namespace Advise.Logic.XServer
 {
