@@ -63,10 +63,9 @@ namespace Advise.Jobs.SourceElection {
             }
 
             IXmlSourceElection defaultConfig = this.configurationService?.DefaultConfiguration as IXmlSourceElection;
-            // Grab jobs use the grab default instead of the general default. This line does not
-            // null-check configurationService as the line above does.
+            // Grab jobs use the grab default instead of the general default.
             if (job is IXmlGrab) {
-                defaultConfig = this.configurationService.DefaultGrabConfiguration as IXmlSourceElection;
+                defaultConfig = this.configurationService?.DefaultGrabConfiguration as IXmlSourceElection;
             }
 
             // Jobs whose source is neither media sources nor an edit list pass through unchanged.

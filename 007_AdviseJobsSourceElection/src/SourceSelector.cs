@@ -78,13 +78,12 @@ namespace Advise.Jobs.SourceElection {
             Id previousId = null;
 
             var sourceList = sourceMatrix as ISource[] ?? sourceMatrix.ToArray();
-            // Because && binds tighter than ||, the first entry is returned when either of two
-            // conditions holds. One is a single clip whose sources are all I-frame. The other is
-            // that every source, for any job, is Long GOP.
+            // A single clip whose sources are all I-frame or all Long GOP leaves nothing to choose:
+            // the first entry is returned.
             if (_matrixBuilder.JobSource.Medias.Count() == 1
                 && _matrixBuilder.JobSource.Medias.FirstOrDefault() is IXmlSourceClip
-                && sourceList.All((m) => m.Essence is not null && m.Essence == EIXmlEssenceItem.Iframe)
-                || sourceList.All((m) => m.Essence is not null && m.Essence == EIXmlEssenceItem.LongGop)) {
+                && (sourceList.All((m) => m.Essence is not null && m.Essence == EIXmlEssenceItem.Iframe)
+                || sourceList.All((m) => m.Essence is not null && m.Essence == EIXmlEssenceItem.LongGop))) {
                 return sourceList.FirstOrDefault();
             }
 
@@ -198,7 +197,7 @@ namespace Advise.Jobs.SourceElection {
             }
             else if (e is ClipServiceException) {
                 ClipServiceException clipEx = e as ClipServiceException;
-                if (clipEx.LinxErrorCode == LogicClipService.ELinxErrorCode.LinxIdInvalid) {
+                if (clipEx.LinxErrorCode == EErrorCode.LinxIdInvalid) {
                     LoggerKeys.Logger.LogError("Clip id: " + clip.Id + " does not exist on server " + clip.Server);
                 }
                 else {
