@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Advise.Core.DataInterfaces;
 using Advise.Core.EntityInterfaces;
 using Advise.Core.XmlInterfaces;
+using Advise.Core.XServerInterfaces;
 
 namespace Advise.Core.Services
 {
@@ -49,6 +50,36 @@ namespace Advise.Core.Services
         void SaveProperties(IPropertyList properties);
 
         void DeleteProperties(IPropertyList properties);
+    }
+
+    /// <summary>
+    /// Stores the video servers (XServers) and the encoders they can be configured with.
+    /// </summary>
+    public interface IXServerService
+    {
+        IEnumerable<IXServer> GetXServers();
+
+        /// <summary>
+        /// Stores a new server or the changes of a stored one.
+        /// </summary>
+        void SaveXServer(IXServer server);
+
+        /// <summary>
+        /// A new server, not stored until it is saved.
+        /// </summary>
+        IXServer CreateServer();
+
+        void DeleteXServer(IXServer server);
+
+        IEnumerable<IXServer> GetXServerByMtpc(string mtpcAddress);
+
+        IEnumerable<IXServer> GetXServerByGiga1(string gigaAddress1);
+
+        IEnumerable<IXServer> GetXServerByGiga2(string gigaAddress2);
+
+        IXServerSnmpWrapper CreateXServerSnmpWrapper(IXServer server);
+
+        IEnumerable<IXServerEncoder> GetXServerEncoders();
     }
 
     public interface IUriProvider

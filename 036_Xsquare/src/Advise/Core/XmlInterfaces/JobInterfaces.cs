@@ -84,3 +84,23 @@ namespace Advise.Core.XmlInterfaces
     {
     }
 }
+
+namespace Advise.Core.XmlInterfaces
+{
+    using Advise.Core.XServerInterfaces;
+
+    /// <summary>
+    /// An encoder as job XML gives it.
+    /// </summary>
+    public interface IXmlEncoder
+    {
+        /// <summary>
+        /// A copy with the server's live encoding settings.
+        /// </summary>
+        IXmlEncoder CloneWith(IEssenceVideoInfo info, EVideoResolution videoResolution, bool? interlaced);
+    }
+}
+
+namespace Advise.Core.LogInterfaces
+{
+}
