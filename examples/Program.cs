@@ -30,6 +30,12 @@ namespace Security.Examples
                 { "users-profile", UserStoreExamples.Profile },
                 { "users-show", UserStoreExamples.Show },
                 { "linx-api", VideoServerExamples.LinxApi },
+                { "linx-clip", VideoServerExamples.LinxClip },
+                { "election", VideoServerExamples.Election },
+                { "xserver-status", VideoServerExamples.XServerStatus },
+                { "xserver-reserve", VideoServerExamples.XServerReserve },
+                { "xserver-find", VideoServerExamples.XServerFind },
+                { "xserver-resolve", VideoServerExamples.XServerResolve },
             };
 
         public static int Main(string[] args)

@@ -44,7 +44,7 @@ namespace Advise.Jobs.SourceElection {
             // group where one is present.
             var groupElements =
                 edl.Edits.SelectMany((e) => e.Tracks.SelectMany((t) => t.GroupElements)).ToList();
-            groupElements.AddRange(edl.Edits.Select((e) => e.AuxiliaryTrack.Group).Where((s) => s != null).ToList());
+            groupElements.AddRange(edl.Edits.Select((e) => e.AuxiliaryTrack?.Group).Where((s) => s != null).ToList());
 
             foreach (IXmlEdlGroupElement e in groupElements) {
                 // A group with a selected camera and more than one media item with an id is a
