@@ -202,7 +202,7 @@ namespace Security.Examples
                         Console.WriteLine("{0}: unknown", giga1);
                         continue;
                     }
-                    Console.WriteLine("{0}: {1}, SNMP {2}, busy {3}, {4} of {5} connections available, links {6} / {7}", giga1, server.Name,
+                    Console.WriteLine("{0}: {1}, SNMP {2}, busy {3}, {4} connection(s) available, max {5} (SNMP), links {6} / {7}", giga1, server.Name,
                         server.SnmpWrapper.State, server.IsBusy, server.AvailableConnectionCount, server.MaxConnection,
                         server.SnmpWrapper.GigabitState1, server.SnmpWrapper.GigabitState2);
                     foreach (var encoder in server.Encoders)

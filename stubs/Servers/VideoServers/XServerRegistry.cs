@@ -85,17 +85,25 @@ namespace Stubs.Servers.VideoServers
 
         public IEnumerable<IXServer> GetXServerByMtpc(string mtpcAddress)
         {
-            return GetXServers().Where(s => string.Equals(s.MTPCAddress, mtpcAddress, StringComparison.OrdinalIgnoreCase));
+            return GetXServers().Where(s => SameAddress(s.MTPCAddress, mtpcAddress));
         }
 
         public IEnumerable<IXServer> GetXServerByGiga1(string gigaAddress1)
         {
-            return GetXServers().Where(s => string.Equals(s.GigaAddress1, gigaAddress1, StringComparison.OrdinalIgnoreCase));
+            return GetXServers().Where(s => SameAddress(s.GigaAddress1, gigaAddress1));
         }
 
         public IEnumerable<IXServer> GetXServerByGiga2(string gigaAddress2)
         {
-            return GetXServers().Where(s => string.Equals(s.GigaAddress2, gigaAddress2, StringComparison.OrdinalIgnoreCase));
+            return GetXServers().Where(s => SameAddress(s.GigaAddress2, gigaAddress2));
+        }
+
+        /// <summary>
+        /// As a database compares columns: no address (NULL) matches nothing.
+        /// </summary>
+        private static bool SameAddress(string stored, string address)
+        {
+            return !string.IsNullOrEmpty(address) && string.Equals(stored, address, StringComparison.OrdinalIgnoreCase);
         }
 
         public IXServerSnmpWrapper CreateXServerSnmpWrapper(IXServer server)
