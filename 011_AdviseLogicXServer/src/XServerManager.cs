@@ -141,9 +141,9 @@ namespace Advise.Logic.XServer
             {
                 Tuple<int, int> reservationInfo;
                 // Item1 is passed to GetXServer as the estimated number of connections in use. The
-                // check below uses Item2.
+                // check below uses Item2. A server without an estimate counts none.
                 estimatedConnectionUsedCount.TryGetValue(xmlServer.Key, out reservationInfo);
-                var encoderCount = reservationInfo.Item1;
+                var encoderCount = reservationInfo?.Item1 ?? 0;
 
                 var server = GetXServer(xmlServer.Key, encoderCount);
                 if (server == null)
@@ -179,7 +179,7 @@ namespace Advise.Logic.XServer
                     var server = realConnectionRequirements[currentRequirement.Key];
                     Tuple<int, int> reservationInfo;
                     estimatedConnectionUsedCount.TryGetValue(currentRequirement.Key, out reservationInfo);
-                    var encoderCount = reservationInfo.Item2;
+                    var encoderCount = reservationInfo?.Item2 ?? 0;
                     
                     int alreadyReservedConnectionCountForThisServer;
                     if(!_connectionReservations.TryGetValue(currentRequirement.Key, out alreadyReservedConnectionCountForThisServer))

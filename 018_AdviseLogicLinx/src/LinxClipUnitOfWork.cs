@@ -26,9 +26,8 @@ namespace Advise.Logic.Linx
             {
                 _commitBeforeDispose = commitBeforeDispose;
 
-                _server = xServerNetwork.GetServer(serverIp);
-                // A null server from the lookup leads to a NullReferenceException here, which the
-                // LinxException handler does not catch.
+                // An unknown server is reported as GetClip reports it.
+                _server = xServerNetwork.GetServer(serverIp) ?? throw new Core.Logic.Services.CannotFindServerException();
                 _transaction = _server.Database.CreateClipTransaction(new Id(id, idTye).LinxId);
             }
             catch (LinxException e)

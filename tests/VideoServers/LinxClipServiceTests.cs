@@ -42,6 +42,7 @@ namespace Security.Tests.VideoServers
                 var error = Assert.Throws<ClipServiceException>(() => service.CreateLinxUnitOfWork("999A", "127.0.0.61", null));
                 Assert.Equal(EErrorCode.LinxIdInvalid, error.LinxErrorCode);
                 Assert.Throws<CannotFindServerException>(() => service.GetClip("101A", "127.0.0.99", null));
+                Assert.Throws<CannotFindServerException>(() => service.CreateLinxUnitOfWork("101A", "127.0.0.99", null));
                 Assert.Throws<UnknownMtpcXServerException>(() => service.GetClip("101A", null, "10.9.9.9"));
             }
         }

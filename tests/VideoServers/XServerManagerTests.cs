@@ -57,7 +57,8 @@ namespace Security.Tests.VideoServers
                 Func<int, XServerReservationParams> job = count => new XServerReservationParams
                 {
                     Requirements = new Dictionary<IXmlXServer, int> { { server, count } },
-                    EstimatedConnectionUsedCount = new Dictionary<IXmlXServer, Tuple<int, int>> { { server, Tuple.Create(0, 0) } },
+                    // No estimate of connections in use: counts none.
+                    EstimatedConnectionUsedCount = new Dictionary<IXmlXServer, Tuple<int, int>>(),
                     UnavailableServers = new List<IXServer>()
                 };
                 XServerReservationInfo info;
