@@ -107,7 +107,7 @@ namespace Stubs.Servers.VideoServers
             // Iframe and LongGop are the same values as Videoonly and Audioonly: shown under the
             // names the election writes.
             var essence = Essence == EIXmlEssence.Iframe ? "Iframe" : Essence == EIXmlEssence.LongGop ? "LongGop" : Essence.ToString();
-            return "clip " + Id.Value + " (" + Id.IdType + ") on " + Server + (Essence.HasValue ? ", essence " + essence : string.Empty);
+            return "clip " + Id.Value + " on " + Server + (Essence.HasValue ? ", essence " + essence : string.Empty);
         }
     }
 
