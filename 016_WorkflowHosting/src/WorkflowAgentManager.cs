@@ -214,9 +214,21 @@ namespace Workflow.Hosting
             }
 
             // Runs on a new task so the faulting agent's call returns without waiting for the
-            // retry loop; it uses the manager's token so Dispose stops the restart.
-            Task.Factory.StartNew(() => InitWorkflowWithRetryOnPersitenceFailureAsync(
-                wfPack.Name, wfPack, _cancellationTokenSource.Token));
+            // retry loop; it uses the manager's token so Dispose stops the restart. The faulted
+            // agent's registration and AppDomain go first, so that each restart leaves none behind.
+            Task.Factory.StartNew(() =>
+                {
+                    try
+                    {
+                        SendAgentUnregistration(environment);
+                    }
+                    catch (Exception exception)
+                    {
+                        Logger.LogErrorFormat("Could not send unregistration for agent '{0}': {1}", environment.AgentId, exception.Message);
+                    }
+                    environment.Dispose();
+                    return InitWorkflowWithRetryOnPersitenceFailureAsync(wfPack.Name, wfPack, _cancellationTokenSource.Token);
+                });
         }
 
         #endregion

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests look at WorkflowAgentManager.WorkflowEnvironments.
+[assembly: InternalsVisibleTo("Security.Tests")]
