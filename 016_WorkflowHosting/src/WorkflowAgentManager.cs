@@ -138,6 +138,12 @@ namespace Workflow.Hosting
 
             lock (_lock)
             {
+                if (_asyncRegistrationSender != null)
+                {
+                    // Stopped first: it waits for a registration in flight, so that its agent has
+                    // its id and is unregistered below; the queued ones are skipped as cancelled.
+                    _asyncRegistrationSender.Stop();
+                }
                 if (_workflowEnvironnements != null)
                 {
                     var keys = _workflowEnvironnements.Keys.ToArray();
@@ -179,12 +185,6 @@ namespace Workflow.Hosting
                 if (_gatewayClient != null)
                 {
                     ((IDisposable)_gatewayClient).Dispose();
-                }
-                if (_asyncRegistrationSender != null)
-                {
-                    // Stopped last, after all environments are removed, so no registration is
-                    // posted for an environment that is gone.
-                    _asyncRegistrationSender.Stop();
                 }
             }
         }

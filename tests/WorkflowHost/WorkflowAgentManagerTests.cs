@@ -122,6 +122,18 @@ namespace Security.Tests.WorkflowHost
         }
 
         [Fact]
+        public void AStopRightAfterTheStartLeavesNoRegistration()
+        {
+            _gateway = new GatewayServer(GatewayUri);
+            using (var manager = CreateManager(CopyPacks("Ingest", "Archive"), false))
+            {
+                manager.Start();
+            }
+
+            Assert.Empty(_gateway.Agents);
+        }
+
+        [Fact]
         public void AFaultedAgentIsStartedAgainAndStopReleasesEveryAgent()
         {
             _gateway = new GatewayServer(GatewayUri);
