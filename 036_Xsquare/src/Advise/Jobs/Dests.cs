@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
 namespace Advise.Jobs
@@ -15,6 +16,7 @@ namespace Advise.Jobs
     /// </summary>
     [Serializable]
     [XmlInclude(typeof(DestFile))]
+    [KnownType(typeof(DestFile))]
     public abstract class Dest
     {
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
 namespace Advise.Jobs
@@ -11,6 +12,10 @@ namespace Advise.Jobs
     [XmlInclude(typeof(SourceAudio))]
     [XmlInclude(typeof(SourceGraphicalSequence))]
     [XmlInclude(typeof(SourcePicture))]
+    [KnownType(typeof(MediaSources))]
+    [KnownType(typeof(SourceAudio))]
+    [KnownType(typeof(SourceGraphicalSequence))]
+    [KnownType(typeof(SourcePicture))]
     public abstract class SourceAbstract
     {
     }
@@ -48,6 +53,7 @@ namespace Advise.Jobs
 
     [Serializable]
     [XmlInclude(typeof(SourceMediaFile))]
+    [KnownType(typeof(SourceMediaFile))]
     public abstract class SourceMediaAbstract
     {
         public MetadataSourceAbstract Metadata;
@@ -62,6 +68,7 @@ namespace Advise.Jobs
 
     [Serializable]
     [XmlInclude(typeof(MetadataSourceCustom))]
+    [KnownType(typeof(MetadataSourceCustom))]
     public abstract class MetadataSourceAbstract
     {
     }

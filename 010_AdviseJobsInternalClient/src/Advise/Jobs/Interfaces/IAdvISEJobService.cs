@@ -10,11 +10,11 @@ namespace Advise.Jobs.Interfaces
     /// <summary>
     /// The central job service. Every operation but Authenticate and Logout needs the session
     /// token in the call's "Token" header; an unknown or expired token gives the Status fault with
-    /// internal code "60002". Jobs travel in their XML form.
+    /// internal code "60002". Jobs travel as data contracts of their fields; the job model's base
+    /// types name their derived types with KnownType. (Under Mono, XmlSerializerFormat cannot write
+    /// an XmlInclude'd derived type inside operation parameters, and ServiceKnownType is ignored.)
     /// </summary>
     [ServiceContract(Namespace = "http://www.vendor.example/XMLSchema/AdvISE/Jobs/")]
-    [XmlSerializerFormat]
-    [ServiceKnownType(typeof(TransferStatus))]
     public interface IAdvISEJobService
     {
         [OperationContract]

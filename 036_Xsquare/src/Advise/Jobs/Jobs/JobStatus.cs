@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace Advise.Jobs.Jobs
 {
@@ -6,6 +7,7 @@ namespace Advise.Jobs.Jobs
     /// State of a job as the job service reports it.
     /// </summary>
     [Serializable]
+    [KnownType(typeof(TransferStatus))]
     public class JobStatus
     {
         public long ID;
