@@ -38,7 +38,10 @@ namespace Security.Tests.JobService
                 {
                     Assert.Equal(first, kept);
                 }
-                factory.CreateClient(Uri(18601), first).Logout(null);
+                using (var client = factory.CreateClient(Uri(18601), first))
+                {
+                    client.Logout(null);
+                }
                 using (var client = (Client)factory.CreateClientAndAuthenticateIfNeeded(Uri(18601), first, "anna", "pw", out renewed))
                 {
                     Assert.NotEqual(first, renewed);
@@ -46,9 +49,10 @@ namespace Security.Tests.JobService
                     Assert.True(client.GetRemainingSessionTime() > 1700);
                 }
                 server.SessionLifetime = TimeSpan.FromSeconds(29);
-                using (factory.CreateClientAndAuthenticateIfNeeded(Uri(18601), renewed, "anna", "pw", out shortened))
+                factory.CreateClientAndAuthenticateIfNeeded(Uri(18601), null, "anna", "pw", out shortened).Dispose();
+                using (factory.CreateClientAndAuthenticateIfNeeded(Uri(18601), shortened, "anna", "pw", out renewed))
                 {
-                    Assert.NotEqual(renewed, shortened);
+                    Assert.NotEqual(shortened, renewed);
                 }
             }
         }

@@ -17,7 +17,7 @@ namespace Stubs.Servers.JobService
 {
     /// <summary>
     /// Job service over BasicHttpBinding. Sign-in checks the configured accounts; a session lasts
-    /// <see cref="SessionLifetime"/> from its sign-in (read at each call). Each call but
+    /// the <see cref="SessionLifetime"/> set at its sign-in. Each call but
     /// Authenticate and Logout needs a live session token in the "Token" header, else the Status
     /// fault with internal code "60002". A submitted job is "Scheduled" and its initiator is the
     /// session's user; a cancelled job goes to "Finished". Each state change saves the old state
@@ -80,7 +80,7 @@ namespace Stubs.Servers.JobService
             var token = Guid.NewGuid().ToString("N");
             lock (_lock)
             {
-                _sessions[token] = new Session { User = username, SignedIn = DateTime.UtcNow };
+                _sessions[token] = new Session { User = username, Expires = DateTime.UtcNow + SessionLifetime };
             }
             return token;
         }
@@ -97,7 +97,7 @@ namespace Stubs.Servers.JobService
         {
             lock (_lock)
             {
-                return (int)(CurrentSession().SignedIn + SessionLifetime - DateTime.UtcNow).TotalSeconds;
+                return (int)(CurrentSession().Expires - DateTime.UtcNow).TotalSeconds;
             }
         }
 
@@ -385,7 +385,7 @@ namespace Stubs.Servers.JobService
             {
                 throw Fault(InvalidSession, "Invalid session token");
             }
-            if (session.SignedIn + SessionLifetime <= DateTime.UtcNow)
+            if (session.Expires <= DateTime.UtcNow)
             {
                 _sessions.Remove(headers.GetHeader<string>(index));
                 throw Fault(InvalidSession, "Session expired");
@@ -494,7 +494,7 @@ namespace Stubs.Servers.JobService
         private sealed class Session
         {
             public string User;
-            public DateTime SignedIn;
+            public DateTime Expires;
             public readonly Dictionary<string, object> Properties = new Dictionary<string, object>();
         }
 
