@@ -17,10 +17,10 @@ namespace Stubs.Servers.JobService
 {
     /// <summary>
     /// Job service over BasicHttpBinding. Sign-in checks the configured accounts; a session lasts
-    /// the <see cref="SessionLifetime"/> set at its sign-in. Each call but
-    /// Authenticate and Logout needs a live session token in the "Token" header, else the Status
-    /// fault with internal code "60002". A submitted job is "Scheduled" and its initiator is the
-    /// session's user; a cancelled job goes to "Finished". Each state change saves the old state
+    /// the <see cref="SessionLifetime"/> set at its sign-in. Each call but Authenticate and Logout
+    /// needs a live session token in the "Token" header, else the Status fault with internal code
+    /// "60002". A submitted job is "Scheduled" and its initiator is the session's user (profile
+    /// and target ids are not checked); a cancelled job goes to "Finished". Each state change saves the old state
     /// in the job property "XsqInternalPreviousJobState". Job properties with FK 0 belong to the
     /// session. Cached-job queries filter and sort on the columns ID, Type, Initiator, State and
     /// Submitted.
@@ -103,42 +103,42 @@ namespace Stubs.Servers.JobService
 
         public long Transfer(TransferJob job, Guid profileOrTargetId, long jobParentId)
         {
-            return Submit(job, profileOrTargetId, jobParentId);
+            return Submit(job, jobParentId);
         }
 
         public long Grab(GrabJob job, Guid profileOrTargetId, long jobParentId)
         {
-            return Submit(job, profileOrTargetId, jobParentId);
+            return Submit(job, jobParentId);
         }
 
         public long TransferFile(TransferFileJob job, Guid profileOrTargetId, long jobParentId)
         {
-            return Submit(job, profileOrTargetId, jobParentId);
+            return Submit(job, jobParentId);
         }
 
         public long DeleteMedia(DeleteMediaJob job, long jobParentId)
         {
-            return Submit(job, Guid.Empty, jobParentId);
+            return Submit(job, jobParentId);
         }
 
         public long MoveFile(MoveFileJob job, long jobParentId)
         {
-            return Submit(job, Guid.Empty, jobParentId);
+            return Submit(job, jobParentId);
         }
 
         public long CreateMetadata(CreateMetadataJob job, long jobParentId)
         {
-            return Submit(job, Guid.Empty, jobParentId);
+            return Submit(job, jobParentId);
         }
 
         public long Reference(ReferenceJob job, long jobParentId)
         {
-            return Submit(job, Guid.Empty, jobParentId);
+            return Submit(job, jobParentId);
         }
 
         public long Retry(RetryJob job)
         {
-            return Submit(job, Guid.Empty, 0);
+            return Submit(job, 0);
         }
 
         /// <summary>
@@ -149,7 +149,7 @@ namespace Stubs.Servers.JobService
             lock (_lock)
             {
                 RunningJob(job.RelatedJobId);
-                var update = Add(job, Guid.Empty, 0);
+                var update = Add(job, 0);
                 SetState(update, Finished, null);
                 return update.Id;
             }
@@ -164,7 +164,7 @@ namespace Stubs.Servers.JobService
             lock (_lock)
             {
                 var related = RunningJob(job.RelatedJobId);
-                var cancel = Add(job, Guid.Empty, 0);
+                var cancel = Add(job, 0);
                 SetState(related, Finished, new StatusType { internalCode = "Cancelled", Brief = "Cancelled by job " + cancel.Id });
                 SetState(cancel, Finished, null);
                 return cancel.Id;
@@ -336,15 +336,15 @@ namespace Stubs.Servers.JobService
             }
         }
 
-        private long Submit(Job job, Guid profileOrTargetId, long jobParentId)
+        private long Submit(Job job, long jobParentId)
         {
             lock (_lock)
             {
-                return Add(job, profileOrTargetId, jobParentId).Id;
+                return Add(job, jobParentId).Id;
             }
         }
 
-        private JobRecord Add(Job job, Guid profileOrTargetId, long jobParentId)
+        private JobRecord Add(Job job, long jobParentId)
         {
             var session = CurrentSession();
             if (jobParentId != 0)
@@ -357,8 +357,6 @@ namespace Stubs.Servers.JobService
                 Job = job,
                 Initiator = session.User,
                 State = Scheduled,
-                ProfileOrTargetId = profileOrTargetId,
-                ParentId = jobParentId,
                 Submitted = DateTime.UtcNow
             };
             _jobs.Add(record.Id, record);
@@ -504,8 +502,6 @@ namespace Stubs.Servers.JobService
             public Job Job;
             public string Initiator;
             public string State;
-            public Guid ProfileOrTargetId;
-            public long ParentId;
             public DateTime Submitted;
             public DateTime FinishedAt;
             public StatusType Status;
