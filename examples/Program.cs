@@ -20,6 +20,22 @@ namespace Security.Examples
                 { "linq", BaseExamples.Linq },
                 { "logging", BaseExamples.Logging },
                 { "metadata", BaseExamples.Metadata },
+                { "notifications", JobModelExamples.Notifications },
+                { "job-xml", JobModelExamples.JobXml },
+                { "job-convert", JobModelExamples.JobConvert },
+                { "job-merge", JobModelExamples.JobMerge },
+                { "job-properties", JobModelExamples.JobProperties },
+                { "jobservice-session", JobServiceExamples.Session },
+                { "jobservice-jobs", JobServiceExamples.Jobs },
+                { "jobservice-properties", JobServiceExamples.Properties },
+                { "jobservice-cache", JobServiceExamples.Cache },
+                { "wf-source", WorkflowExamples.SourceInfo },
+                { "wf-scanfolder", WorkflowExamples.ScanFolder },
+                { "wf-referencing", WorkflowExamples.Referencing },
+                { "users-admin", UserStoreExamples.Admin },
+                { "users-allowed", UserStoreExamples.Allowed },
+                { "users-profile", UserStoreExamples.Profile },
+                { "users-show", UserStoreExamples.Show },
             };
 
         public static int Main(string[] args)
