@@ -5,7 +5,6 @@ using System.Runtime.Remoting;
 using System.Threading;
 using Gateway.RegistrationService.Model;
 using Stubs.Servers.Gateway;
-using Workflow.Common.Activities.Hosting;
 using Workflow.Hosting;
 using Xunit;
 
