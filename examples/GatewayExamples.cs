@@ -1,14 +1,25 @@
 using System;
 using System.AddIn;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.ServiceModel.Configuration;
+using System.Threading;
 using Advise.JobNotification;
+using Advise.Jobs;
+using Advise.Jobs.InternalClient;
+using Advise.Jobs.Jobs;
+using Advise.Jobs.Transfer;
+using Advise.WFG.ListeningModule.Impl;
 using Gateway.Host;
+using Gateway.Listening.AddInViews;
+using Gateway.Plugin.Common.AddInViews;
 using Gateway.Reporting.AddInViews;
 using ProjectBase.Tools.Logging;
+using ProjectBase.Utils;
+using Stubs.Servers.JobService;
 using Stubs.Servers.NotificationCenter;
 
 namespace Security.Examples
@@ -72,6 +83,108 @@ namespace Security.Examples
                 ((IDisposable)reporter).Dispose();
             }
             return 0;
+        }
+
+        /// <summary>
+        /// listener SETTINGS ACCOUNTS WFUSER JOBFILE AWAITED STATE[:CODE]...: the job-server
+        /// stand-in runs at SETTINGS' XsquareServiceUri with the ACCOUNTS (user=password lines).
+        /// WFUSER submits the TransferJob of JOBFILE twice; the listener add-in is initialized
+        /// with SETTINGS, and workflows register: one for the first job's current state (called at
+        /// once), one for its AWAITED state, one for the second job's AWAITED state that it
+        /// unregisters, one for an unknown job. Both jobs then go through the STATEs (a numeric
+        /// status CODE optional), as the job processors would report them.
+        /// </summary>
+        public static int Listener(string[] args)
+        {
+            var settings = ReadPairs(args[0]);
+            var accounts = ReadPairs(args[1]);
+            string workflowUser = args[2], awaited = args[4];
+            using (var server = new JobServer(new Uri(settings["XsquareServiceUri"]), accounts))
+            {
+                string token;
+                long first, second;
+                using (var client = new AdviseJobServiceFactory().CreateClientAndAuthenticateIfNeeded(settings["XsquareServiceUri"], null, workflowUser, accounts[workflowUser], out token))
+                {
+                    var job = new XmlHelper<Job>(null, new Type[0]).Deserialize(File.ReadAllText(args[3]));
+                    first = client.Transfer((TransferJob)job, Guid.Empty, 0);
+                    second = client.Transfer((TransferJob)job, Guid.Empty, 0);
+                    Console.WriteLine("{0} submitted jobs {1} and {2}: {3}", workflowUser, first, second, client.GetJobById(first).JobState.Value);
+                }
+
+                var listener = (IListenerView)CreateAddIn("Advise.WFG.ListeningModule.Impl.Listener");
+                Console.WriteLine("Add-in {0} ({1}): {2}", listener.Name, listener.GetType().Name, listener.Description);
+                listener.Initialize(new LoggerFactoryView(Console.Error), new DictionaryView(settings));
+                ShowObservers(settings, accounts, "after Initialize");
+
+                var calls = new BlockingCollection<string>();
+                Func<string, long, string, IEventView> register = (key, jobId, state) =>
+                {
+                    var evt = new EventView(new DictionaryView(new Dictionary<string, string> { { "JobId", jobId.ToString() }, { "JobState", state } }),
+                        result =>
+                        {
+                            calls.Add(string.Format("{0} called back: {1}", key, string.Join(", ", result.Keys.Select(k =>
+                            {
+                                string value;
+                                result.TryGetValue(k, out value);
+                                return k + "=" + value;
+                            }))));
+                            return true;
+                        });
+                    try
+                    {
+                        listener.RegisterEvent(key, evt);
+                        Console.WriteLine("{0} waits for job {1} to be {2}", key, jobId, state);
+                    }
+                    catch (InvalidCriteriaException e)
+                    {
+                        Console.WriteLine("{0} refused for job {1}: {2} ({3})", key, jobId, e.Message, e.GetType().Name);
+                    }
+                    return evt;
+                };
+                register("wf-now", first, "Scheduled");
+                Show(calls, 1);
+                register("wf-wait", first, awaited);
+                var gone = register("wf-gone", second, awaited);
+                listener.UnRegisterEvent("wf-gone", gone);
+                Console.WriteLine("wf-gone unregistered");
+                register("wf-unknown", 999999, awaited);
+
+                foreach (var step in args.Skip(5))
+                {
+                    var parts = step.Split(':');
+                    var status = parts.Length > 1 ? new StatusType { internalCode = parts[1], Brief = "status " + parts[1] } : null;
+                    server.SetJobState(first, parts[0], status);
+                    server.SetJobState(second, parts[0], status);
+                    Console.WriteLine("Jobs {0} and {1} are now {2}", first, second, step);
+                }
+                Show(calls, 1);
+                Thread.Sleep(1000);
+                Console.WriteLine(calls.Count == 0 ? "No other workflow was called back" : "Also: " + string.Join("; ", calls));
+
+                listener.Dispose();
+                ShowObservers(settings, accounts, "after Dispose");
+            }
+            return 0;
+        }
+
+        private static void Show(BlockingCollection<string> calls, int count)
+        {
+            string call;
+            for (int i = 0; i < count; i++)
+            {
+                Console.WriteLine(calls.TryTake(out call, 10000) ? call : "(no call back within 10 s)");
+            }
+        }
+
+        private static void ShowObservers(Dictionary<string, string> settings, Dictionary<string, string> accounts, string when)
+        {
+            string token, user = settings["XsquareUsername"];
+            using (var client = new AdviseJobServiceFactory().CreateClientAndAuthenticateIfNeeded(settings["XsquareServiceUri"], null, user, accounts[user], out token))
+            {
+                var observers = client.GetObservers();
+                Console.WriteLine("Observers of the job server {0}: {1}", when, observers.Length == 0 ? "none" : string.Join(" ",
+                    observers.GroupBy(o => o.Address).Select(g => g.Key + " for " + string.Join(" ", g.Select(o => o.JobInitiator)))));
+            }
         }
 
         /// <summary>

@@ -44,6 +44,7 @@ namespace Security.Examples
                 { "xserver-find", VideoServerExamples.XServerFind },
                 { "xserver-resolve", VideoServerExamples.XServerResolve },
                 { "reporter", GatewayExamples.Reporter },
+                { "listener", GatewayExamples.Listener },
             };
 
         public static int Main(string[] args)

@@ -19,6 +19,7 @@ using ProjectBase.Tools.Logging;
 using ProjectBase.Tools.Logging.BitFactory;
 using ProjectBase.WCF.Client;
 using JobState = Advise.Jobs.Jobs.JobState;
+using Enum = System.Enum;
 
 
 namespace Advise.WFG.ListeningModule.Impl

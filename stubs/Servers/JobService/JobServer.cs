@@ -1,15 +1,21 @@
 // Stand-in for the central job service that 010's IAdvISEJobService talks to (the job server is
 // not in the tree): a WCF service on a loopback address keeping sign-ins, sessions, jobs, job
-// properties and observer registrations in memory.
+// properties and observer registrations in memory, and pushing job notifications to the
+// registered observers.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.ServiceModel;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Advise.JobNotification;
+using Advise.JobNotificationObserver;
 using Advise.Jobs;
 using Advise.Jobs.Interfaces;
 using Advise.Jobs.Jobs;
 using Advise.Jobs.Transfer;
+using torbetor.services.notification;
 using WCF.Expression.Model;
 using Expression = WCF.Expression.Model.Expression;
 
@@ -23,7 +29,10 @@ namespace Stubs.Servers.JobService
     /// and target ids are not checked); a cancelled job goes to "Finished". Each state change saves the old state
     /// in the job property "XsqInternalPreviousJobState". Job properties with FK 0 belong to the
     /// session. Cached-job queries filter and sort on the columns ID, Type, Initiator, State and
-    /// Submitted.
+    /// Submitted. On each state change the job's notification is pushed, in order and once, to
+    /// every observer address registered for its initiator: an empty initiator key takes every
+    /// job, a key "/pattern/" the initiators the regular expression matches, any other key the
+    /// initiator of that name; an observer that cannot be reached or fails misses it.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple, IncludeExceptionDetailInFaults = true)]
     public sealed class JobServer : IAdvISEJobService, IDisposable
@@ -49,6 +58,7 @@ namespace Stubs.Servers.JobService
         private readonly List<Observer> _observers = new List<Observer>();
         private readonly ServiceHost _host;
         private long _lastJobId;
+        private Task _pushes = Task.FromResult(0);
 
         /// <summary>
         /// Opens the service at the address (http://127.0.0.1:port/...) for the accounts given as
@@ -67,6 +77,7 @@ namespace Stubs.Servers.JobService
 
         public void Dispose()
         {
+            _pushes.Wait(TimeSpan.FromSeconds(30));
             _host.Close();
         }
 
@@ -213,12 +224,16 @@ namespace Stubs.Servers.JobService
             }
         }
 
+        /// <summary>
+        /// Null for an unknown job (028's Listener tells a missing job by it).
+        /// </summary>
         public JobStatus GetJobById(long jobId)
         {
             lock (_lock)
             {
                 CurrentSession();
-                return ToStatus(Job(jobId));
+                JobRecord job;
+                return _jobs.TryGetValue(jobId, out job) ? ToStatus(job) : null;
             }
         }
 
@@ -363,7 +378,19 @@ namespace Stubs.Servers.JobService
             return record;
         }
 
-        private static void SetState(JobRecord job, string state, StatusType status)
+        /// <summary>
+        /// What the job processors report: the job is now in the state (an EState name), with the
+        /// status (null for none).
+        /// </summary>
+        public void SetJobState(long jobId, string state, StatusType status)
+        {
+            lock (_lock)
+            {
+                SetState(Job(jobId), state, status);
+            }
+        }
+
+        private void SetState(JobRecord job, string state, StatusType status)
         {
             job.Properties[PreviousStateProperty] = job.State;
             job.State = state;
@@ -371,6 +398,60 @@ namespace Stubs.Servers.JobService
             if (state == Finished)
             {
                 job.FinishedAt = DateTime.UtcNow;
+            }
+            var addresses = _observers.Where(o => Observes(o, job.Initiator)).Select(o => o.Address).Distinct().ToList();
+            var entries = Notification(job);
+            _pushes = _pushes.ContinueWith(t => addresses.ForEach(a => Push(a, entries)));
+        }
+
+        private static bool Observes(Observer observer, string initiator)
+        {
+            var key = observer.JobInitiator;
+            if (key.Length > 1 && key.StartsWith("/") && key.EndsWith("/"))
+            {
+                return Regex.IsMatch(initiator, key.Substring(1, key.Length - 2));
+            }
+            return key.Length == 0 || key == initiator;
+        }
+
+        /// <summary>
+        /// The job notification under the keys of Advise.JobNotification's EJobKey/EJobTargetKey.
+        /// </summary>
+        private static Entry[] Notification(JobRecord job)
+        {
+            var entries = new List<Entry>
+            {
+                new Entry { Key = "notification_type", Value = ((int)ENotificationType.JobNotification).ToString(CultureInfo.InvariantCulture) },
+                new Entry { Key = EJobKey.jobid_advise.ToString(), Value = job.Id.ToString(CultureInfo.InvariantCulture) },
+                new Entry { Key = EJobKey.initiator_name.ToString(), Value = job.Initiator },
+                new Entry { Key = EJobKey.state.ToString(), Value = job.State },
+                new Entry { Key = EJobKey.previous_state.ToString(), Value = Convert.ToString(job.Properties[PreviousStateProperty], CultureInfo.InvariantCulture) }
+            };
+            if (job.Status != null)
+            {
+                entries.Add(new Entry { Key = EJobKey.xstatus_statuscode.ToString(), Value = job.Status.internalCode });
+                entries.Add(new Entry { Key = EJobKey.xstatus_extrainfo.ToString(), Value = job.Status.Brief });
+            }
+            var dests = ToStatus(job) is TransferStatus transfer ? transfer.Dests : new DestinationStatus[0];
+            entries.Add(new Entry { Key = EJobKey.targets_number.ToString(), Value = dests.Length.ToString(CultureInfo.InvariantCulture) });
+            for (int i = 0; i < dests.Length; i++)
+            {
+                entries.Add(new Entry { Key = EJobTargetKey.targets_targetXNUM_destination.ToString().Replace("XNUM", i.ToString(CultureInfo.InvariantCulture)), Value = dests[i].DestinationPath ?? string.Empty });
+            }
+            return entries.ToArray();
+        }
+
+        private static void Push(string address, Entry[] entries)
+        {
+            var factory = new ChannelFactory<IJobNotificationObserver>(new BasicHttpBinding(), address);
+            try
+            {
+                factory.CreateChannel().Notify(entries);
+                factory.Close();
+            }
+            catch (Exception)
+            {
+                factory.Abort();
             }
         }
 
