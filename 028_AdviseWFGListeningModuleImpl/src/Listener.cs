@@ -126,7 +126,7 @@ namespace Advise.WFG.ListeningModule.Impl
 
         private void _observer_UnknownNotificationReceived(object sender, ProjectBase.Utils.EventArgs<DictionaryInfo> e)
         {
-            _logger.LogWarn(e.Args.Infos.ToString());
+            _logger.LogWarn(e.Args.ToString());
         }
 
         /// <summary>

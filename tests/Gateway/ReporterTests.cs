@@ -45,12 +45,18 @@ namespace Security.Tests.Gateway
         }
 
         [Fact]
-        public void ASendFailureReachesTheCaller()
+        public void ASendFailureReachesTheCallerAndLaterReportsStillGo()
         {
             var reporter = new ReporterWrapper();
             reporter.Initialize(new LoggerFactoryView(TextWriter.Null), View());
             var failure = Assert.Throws<AggregateException>(() => reporter.Report("agent", View("Id=79")));
             Assert.IsAssignableFrom<System.ServiceModel.CommunicationException>(failure.InnerException);
+
+            using (var center = new NotificationCenterServer(new Uri("http://127.0.0.1:19001/NotificationCenter")))
+            {
+                reporter.Report("agent", View("Id=80"));
+                Assert.Equal("80", center.Notifications.Single().Key);
+            }
         }
     }
 }
