@@ -1,0 +1,45 @@
+using System.Runtime.Serialization;
+
+namespace UserManagement.Common
+{
+    /// <summary>
+    /// Operation of a right; UseOperationString stands for an operation named by text.
+    /// </summary>
+    public enum EOperation
+    {
+        UseOperationString,
+        Create,
+        Read,
+        Update,
+        Delete
+    }
+
+    /// <summary>
+    /// Objects a right on a whole object type reaches.
+    /// </summary>
+    public enum EObjectScope
+    {
+        AllObjects,
+        ObjectsCreatedByUserInSameGroup,
+        ObjectsTheUserOwn
+    }
+
+    /// <summary>
+    /// One member of an enumeration of the contract.
+    /// </summary>
+    [DataContract(Namespace = User.Namespace)]
+    public class EnumEntry
+    {
+        /// <summary>
+        /// The enumeration's name, e.g. "EOperation".
+        /// </summary>
+        [DataMember]
+        public string Enum { get; set; }
+
+        [DataMember]
+        public string Name { get; set; }
+
+        [DataMember]
+        public int Value { get; set; }
+    }
+}
