@@ -29,6 +29,10 @@ namespace Security.Examples
                 { "users-allowed", UserStoreExamples.Allowed },
                 { "users-profile", UserStoreExamples.Profile },
                 { "users-show", UserStoreExamples.Show },
+                { "um-provision", UserServerExamples.Provision },
+                { "um-admin", UserServerExamples.Admin },
+                { "um-auth", UserServerExamples.Auth },
+                { "um-profile", UserServerExamples.Profile },
             };
 
         public static int Main(string[] args)

@@ -42,8 +42,11 @@ namespace UserManagement.DataManagement.DataManagers
         private void RightDataManager_RightDeleted(object sender, ProjectBase.Utils.EventArgs<Right> e)
         {
             // Removes the deleted right from each holder; a holder that never had it is
-            // unaffected.
+            // unaffected. The right is gone from the database, so it also leaves the holder's last
+            // saved rights: the holder's next save would delete it again (0 rows, an EF error).
             GetAll().ToList().ForEach(r => r.Rights.Remove(e.Args));
+            GetAll().OfType<Role>().ToList().ForEach(r => r.PreviousRights.Remove(e.Args));
+            GetAll().OfType<Group>().ToList().ForEach(g => g.PreviousRights.Remove(e.Args));
         }
 
         #region Utils

@@ -86,6 +86,18 @@ namespace Stubs.Servers.UserStore
             }
         }
 
+        /// <summary>
+        /// The name of a user with this e-mail (compared ignoring case), or null.
+        /// </summary>
+        public override string GetUserNameByEmail(string email)
+        {
+            using (var connection = UserStoreDatabase.Open(_connectionStringName))
+            {
+                return UserStoreDatabase.Scalar(connection,
+                    "SELECT u.UserName FROM aspnet_Users u JOIN aspnet_Membership m ON m.UserId = u.UserId WHERE m.Email = @p0 COLLATE NOCASE", email) as string;
+            }
+        }
+
         public override void UpdateUser(MembershipUser user)
         {
             using (var connection = UserStoreDatabase.Open(_connectionStringName))
@@ -234,8 +246,6 @@ namespace Stubs.Servers.UserStore
         public override string GetPassword(string username, string answer) { throw new NotSupportedException(); }
 
         public override MembershipUser GetUser(object providerUserKey, bool userIsOnline) { throw new NotSupportedException(); }
-
-        public override string GetUserNameByEmail(string email) { throw new NotSupportedException(); }
 
         public override int MaxInvalidPasswordAttempts { get { throw new NotSupportedException(); } }
 

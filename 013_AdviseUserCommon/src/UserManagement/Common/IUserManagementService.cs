@@ -7,7 +7,8 @@ namespace UserManagement.Common
     /// Administration of users, roles, groups and rights. A call may carry a session token in the
     /// header "Token" of <see cref="Fault.Namespace"/>; a token that names no session gives
     /// InvalidTokenFault, an expired one SessionExpiredFault. Every operation may also answer Fault
-    /// when the store refuses the change.
+    /// when the store refuses the change. Fault comes first in each list: Mono's WCF sends a base
+    /// Fault detail as the first listed fault type derived from it.
     /// </summary>
     [ServiceContract(Namespace = User.Namespace)]
     public interface IUserManagementService
@@ -15,10 +16,10 @@ namespace UserManagement.Common
         #region Users
 
         [OperationContract]
+        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(ObjectAlreadyExistsFault))]
         [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(UnknownGroupFault))]
-        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void CreateUser(User user, string password);
@@ -27,10 +28,10 @@ namespace UserManagement.Common
         /// As CreateUser, and the user also gets the FormOnlyAuthentication role.
         /// </summary>
         [OperationContract]
+        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(ObjectAlreadyExistsFault))]
         [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(UnknownGroupFault))]
-        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void CreateFormAuthentifiedUser(User user, string password);
@@ -39,25 +40,25 @@ namespace UserManagement.Common
         /// Writes e-mail, roles and (when not null) groups of the named user.
         /// </summary>
         [OperationContract]
+        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(UnknownUserFault))]
         [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(UnknownGroupFault))]
         [FaultContract(typeof(ObjectAlreadyExistsFault))]
-        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void UpdateUser(User user);
 
         [OperationContract]
-        [FaultContract(typeof(UnknownUserFault))]
         [FaultContract(typeof(Fault))]
+        [FaultContract(typeof(UnknownUserFault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void ChangePassword(string username, string newPassword);
 
         [OperationContract]
-        [FaultContract(typeof(UnknownUserFault))]
         [FaultContract(typeof(Fault))]
+        [FaultContract(typeof(UnknownUserFault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void DeleteUser(string username);
@@ -78,8 +79,8 @@ namespace UserManagement.Common
         /// Creates the recovery account (or gives the existing one) the given roles.
         /// </summary>
         [OperationContract]
-        [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(Fault))]
+        [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void CreateRecoveryUser(string[] roles);
@@ -122,24 +123,24 @@ namespace UserManagement.Common
         string[] GetAllRoles();
 
         [OperationContract]
-        [FaultContract(typeof(ObjectAlreadyExistsFault))]
         [FaultContract(typeof(Fault))]
+        [FaultContract(typeof(ObjectAlreadyExistsFault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void CreateRole(string roleName);
 
         [OperationContract]
+        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(CannotDeleteObjectFault))]
-        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void DeleteRole(string roleName);
 
         [OperationContract]
+        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(ObjectAlreadyExistsFault))]
-        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void RenameRole(string roleName, string newRoleName);
@@ -148,8 +149,8 @@ namespace UserManagement.Common
         /// Sets the operations of the role's right on the whole object type (created if missing).
         /// </summary>
         [OperationContract]
-        [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(Fault))]
+        [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void AddOrUpdateRoleRightOnObjectType(string rolename, string objectType, RightDetail[] rightDetails);
@@ -158,8 +159,8 @@ namespace UserManagement.Common
         /// Sets the operations of the role's right on one object (created if missing).
         /// </summary>
         [OperationContract]
-        [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(Fault))]
+        [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void AddOrUpdateRoleRightOnObject(string rolename, string objectType, string objectId, EOperation[] operations);
@@ -168,15 +169,15 @@ namespace UserManagement.Common
         /// As AddOrUpdateRoleRightOnObject, with operations that may be named by text.
         /// </summary>
         [OperationContract]
-        [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(Fault))]
+        [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void AddOrUpdateRoleRightOnObjectComplex(string rolename, string objectType, string objectId, ComplexOperation[] operations);
 
         [OperationContract]
-        [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(Fault))]
+        [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         Right[] GetRoleRights(string rolename);
@@ -185,16 +186,16 @@ namespace UserManagement.Common
         /// Deletes the role's right on the object (objectId null: on the object type).
         /// </summary>
         [OperationContract]
+        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(UnknownRightFault))]
-        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void DeleteRoleRight(string rolename, string objectType, string objectId);
 
         [OperationContract]
-        [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(Fault))]
+        [FaultContract(typeof(UnknownRoleFault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void DeleteAllRoleRights(string rolename);
@@ -221,8 +222,8 @@ namespace UserManagement.Common
         /// One answer per question, in order.
         /// </summary>
         [OperationContract]
-        [FaultContract(typeof(UnknownUserFault))]
         [FaultContract(typeof(Fault))]
+        [FaultContract(typeof(UnknownUserFault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         bool[] CanI(CanIDetail[] details);
@@ -238,24 +239,24 @@ namespace UserManagement.Common
         string[] GetAllGroups();
 
         [OperationContract]
-        [FaultContract(typeof(ObjectAlreadyExistsFault))]
         [FaultContract(typeof(Fault))]
+        [FaultContract(typeof(ObjectAlreadyExistsFault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void CreateGroup(string groupName);
 
         [OperationContract]
+        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(UnknownGroupFault))]
         [FaultContract(typeof(CannotDeleteObjectFault))]
-        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void DeleteGroup(string groupName);
 
         [OperationContract]
+        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(UnknownGroupFault))]
         [FaultContract(typeof(ObjectAlreadyExistsFault))]
-        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void RenameGroup(string groupName, string newGroupName);
@@ -264,17 +265,17 @@ namespace UserManagement.Common
         /// Associates the group with the object: the group gets a right on it.
         /// </summary>
         [OperationContract]
+        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(UnknownGroupFault))]
         [FaultContract(typeof(ObjectAlreadyExistsFault))]
-        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void AddGroupObjectAssociation(string groupName, string objectType, string objectId);
 
         [OperationContract]
+        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(UnknownGroupFault))]
         [FaultContract(typeof(UnknownRightFault))]
-        [FaultContract(typeof(Fault))]
         [FaultContract(typeof(InvalidTokenFault))]
         [FaultContract(typeof(SessionExpiredFault))]
         void DeleteGroupObjectAssociation(string groupName, string objectType, string objectId);
