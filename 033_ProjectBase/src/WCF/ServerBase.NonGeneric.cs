@@ -1,4 +1,5 @@
 using System.ServiceModel;
+using System.Transactions;
 using ProjectBase.Tools.Logging;
 
 namespace ProjectBase.WCF
@@ -35,7 +36,12 @@ namespace ProjectBase.WCF
         /// </summary>
         public virtual void Start()
         {
+            // Mono's ServiceHost.Open leaves a transaction of its own ambient on the calling thread
+            // (and Close completes it without ending it): database connections later opened on
+            // this thread would enlist in it, then fail. The caller's ambient one is put back.
+            var ambient = Transaction.Current;
             _host.Open();
+            Transaction.Current = ambient;
             Logger.LogInfo("Server started: " + _host.Description.ServiceType);
         }
 
