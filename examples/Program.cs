@@ -20,6 +20,8 @@ namespace Security.Examples
                 { "linq", BaseExamples.Linq },
                 { "logging", BaseExamples.Logging },
                 { "metadata", BaseExamples.Metadata },
+                { "fta-config", ProcessorExamples.FtaConfig },
+                { "fta-transfer", ProcessorExamples.FtaTransfer },
             };
 
         public static int Main(string[] args)

@@ -193,7 +193,7 @@ namespace JobProcessors.Services.Common
                 {
                     action(service);
                 }
-                catch (EndpointNotFoundException)
+                catch (Exception ex) when (ex is EndpointNotFoundException || ex is TimeoutException)
                 {
                     message = string.Format(System.Globalization.CultureInfo.InvariantCulture,
                         "Could not execute action on configuration service channel for processor {0}: endpoint not found.",

@@ -8,5 +8,14 @@ namespace Advise.Jobs.Transfer
     [Serializable]
     public class TransferFileJob : Job
     {
+        /// <summary>
+        /// The path of the file to copy.
+        /// </summary>
+        public string SourceFile;
+
+        /// <summary>
+        /// The folder the file is copied into.
+        /// </summary>
+        public string DestinationFolder;
     }
 }

@@ -26,6 +26,11 @@ namespace Advise.Jobs.Wrapping
         {
             get { return status.ExtraInfo; }
         }
+
+        public string internalCode
+        {
+            get { return status.internalCode; }
+        }
     }
 
     public class StatusTypeWrapper
