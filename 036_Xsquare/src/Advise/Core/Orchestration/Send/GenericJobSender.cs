@@ -6,15 +6,10 @@ using ProjectBase.Tools.Logging;
 namespace Advise.Core.Orchestration.Send
 {
     /// <summary>
-    /// Base of the senders that hand a job to a job processor of type T.
+    /// Sends jobs to job processors of one kind: the arguments are checked, then the job is sent.
     /// </summary>
-    /// <typeparam name="T">The processor type.</typeparam>
     public abstract class GenericJobSender<T> where T : IJobProcessor
     {
-        /// <summary>
-        /// Initializes a new instance of the <see cref="GenericJobSender{T}"/> class.
-        /// </summary>
-        /// <param name="logger">The logger of the sender.</param>
         protected GenericJobSender(CompositeLogger logger)
         {
             Logger = logger;
@@ -22,15 +17,9 @@ namespace Advise.Core.Orchestration.Send
 
         protected CompositeLogger Logger { get; private set; }
 
-        /// <summary>
-        /// Checks the arguments, then sends the job to the processor.
-        /// </summary>
-        /// <param name="job">The job.</param>
-        /// <param name="processor">The processor.</param>
         public void Send(IRoutableJob job, T processor)
         {
             ValidateArguments(job, processor);
-            Logger.LogDebug(string.Format("Sending job to processor {0}.", processor.Name));
             SendJob(job, processor);
         }
 
@@ -41,17 +30,11 @@ namespace Advise.Core.Orchestration.Send
         protected abstract void SendJob(IRoutableJob job, T processor);
     }
 
-    /// <summary>
-    /// The processor could not be reached at its endpoint.
-    /// </summary>
     public class JobProcessorUnreachableException : Exception
     {
         public JobProcessorUnreachableException(IJobProcessor processor)
-            : base(string.Format("The job processor {0} (ID: {1}) is unreachable.", processor.Name, processor.ID))
+            : base(string.Format("Job processor '{0}' is not reachable (job endpoint '{1}', configuration endpoint '{2}')", processor.Name, processor.JobEndpoint, processor.ConfigEndpoint))
         {
-            Processor = processor;
         }
-
-        public IJobProcessor Processor { get; private set; }
     }
 }
