@@ -29,6 +29,8 @@ namespace Security.Examples
                 { "users-allowed", UserStoreExamples.Allowed },
                 { "users-profile", UserStoreExamples.Profile },
                 { "users-show", UserStoreExamples.Show },
+                { "config-admin", ConfigurationExamples.Admin },
+                { "config-notify", ConfigurationExamples.Notify },
                 { "fta-config", ProcessorExamples.FtaConfig },
                 { "fta-transfer", ProcessorExamples.FtaTransfer },
             };

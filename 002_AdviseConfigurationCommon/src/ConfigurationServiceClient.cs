@@ -5,7 +5,9 @@ namespace Advise.Configuration.Common {
     using System.Diagnostics.CodeAnalysis;
     using System.ServiceModel;
     using System.ServiceModel.Channels;
-    using UserManagement.Common;
+    using global::UserManagement.Common;
+    // Namespace Advise.UserManagement would otherwise hide the global one.
+    using UserManagement = global::UserManagement;
     
     
     /// <summary>
@@ -419,11 +421,11 @@ namespace Advise.Configuration.Common {
             return base.Channel.GetAllGroups();
         }
         
-        public void AddOrUpdateRoleRightOnObjectType(string rolename, Advise.Jobs.ObjectType objectType, Advise.Configuration.Common.RightDetailDto[] rightDetails) {
+        public void AddOrUpdateRoleRightOnObjectType(string rolename, ObjectType objectType, Advise.Configuration.Common.RightDetailDto[] rightDetails) {
             base.Channel.AddOrUpdateRoleRightOnObjectType(rolename, objectType, rightDetails);
         }
         
-        public void AddOrUpdateRoleRightOnObject(string rolename, Advise.Jobs.ObjectType objectType, string objectId, Advise.Jobs.Operation[] operations) {
+        public void AddOrUpdateRoleRightOnObject(string rolename, ObjectType objectType, string objectId, Operation[] operations) {
             base.Channel.AddOrUpdateRoleRightOnObject(rolename, objectType, objectId, operations);
         }
         
@@ -431,7 +433,7 @@ namespace Advise.Configuration.Common {
         /// The null default for objectId applies only when the call is made through this class. A
         /// call through IConfigurationService uses the default declared there.
         /// </summary>
-        public void DeleteRoleRight(string rolename, Advise.Jobs.ObjectType objectType, string objectId = null) {
+        public void DeleteRoleRight(string rolename, ObjectType objectType, string objectId = null) {
             base.Channel.DeleteRoleRight(rolename, objectType, objectId);
         }
         
@@ -439,7 +441,7 @@ namespace Advise.Configuration.Common {
             base.Channel.DeleteAllRoleRights(rolename);
         }
         
-        public void DeleteAllRightsForObjectType(Advise.Jobs.ObjectType objectType) {
+        public void DeleteAllRightsForObjectType(ObjectType objectType) {
             base.Channel.DeleteAllRightsForObjectType(objectType);
         }
         
@@ -447,7 +449,7 @@ namespace Advise.Configuration.Common {
             return base.Channel.GetRoleRights(rolename);
         }
         
-        public void DeleteAllRightsForObject(Advise.Jobs.ObjectType objectType, string objectId) {
+        public void DeleteAllRightsForObject(ObjectType objectType, string objectId) {
             base.Channel.DeleteAllRightsForObject(objectType, objectId);
         }
         

@@ -11,6 +11,12 @@ using UnauthorizedOperationFault = Advise.UserManagement.UnauthorizedOperationFa
 
 namespace Advise.Configuration.Common
 {
+    // Namespaces Advise.UserManagement, Advise.Authentication and Advise.User would otherwise hide
+    // the global ones these names mean.
+    using Authentication = global::Authentication;
+    using User = global::UserManagement.Common.User;
+    using UserManagement = global::UserManagement;
+
     /// <summary>
     /// Changing this namespace changes the SOAP action and message names of every operation below.
     /// Clients built against the current namespace would then stop matching the service.

@@ -8,7 +8,8 @@ namespace Advise.Configuration.Common {
     
     /// <summary>
     /// Duplex proxy. The server pushes notifications back over the same channel to the callback
-    /// object held by the InstanceContext passed to each constructor.
+    /// object held by the InstanceContext passed to a constructor; with the binding and address
+    /// constructor, to the proxy's own callback, which raises SendNotificationToClientsReceived.
     /// </summary>
     public class NotificationServiceClient : DuplexClientBase<IXsquareNotificationService>, IXsquareNotificationService, ProjectBase.WCF.Duplex.Notification.INotificationService {
         
@@ -32,6 +33,15 @@ namespace Advise.Configuration.Common {
         
         public NotificationServiceClient(InstanceContext callbackInstance, System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(callbackInstance, binding, remoteAddress) {
+        }
+        
+        public NotificationServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
+                this(new NotificationClientCallback(), binding, remoteAddress) {
+        }
+        
+        private NotificationServiceClient(NotificationClientCallback callbackImpl, System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
+                this(new InstanceContext(callbackImpl), binding, remoteAddress) {
+            callbackImpl.Initialize(this);
         }
         
         public void SubscribeToNotifications() {

@@ -116,7 +116,15 @@ namespace Advise.Jobs
     {
     }
 
+    /// <summary>
+    /// State of a video server (XServerDto.State), as the XServer entity's state.
+    /// </summary>
     public enum TorbetorEnum
     {
+        Avail,
+        Dead,
+        NotAvailable,
+        NotWorking,
+        Ok
     }
 }

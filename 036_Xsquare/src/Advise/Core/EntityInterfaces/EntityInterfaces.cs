@@ -25,7 +25,11 @@ namespace Advise.Core.EntityInterfaces
         byte[] Version { get; set; }
     }
 
+    /// <summary>
+    /// Kind of a scan folder; the serializers need a value for the default.
+    /// </summary>
     public enum EScanFolderType
     {
+        Default
     }
 }
