@@ -138,6 +138,12 @@ namespace Workflow.Hosting
 
             lock (_lock)
             {
+                if (_asyncRegistrationSender != null)
+                {
+                    // Stopped first: it waits for a registration in flight, so that its agent has
+                    // its id and is unregistered below; the queued ones are skipped as cancelled.
+                    _asyncRegistrationSender.Stop();
+                }
                 if (_workflowEnvironnements != null)
                 {
                     var keys = _workflowEnvironnements.Keys.ToArray();
@@ -180,12 +186,6 @@ namespace Workflow.Hosting
                 {
                     ((IDisposable)_gatewayClient).Dispose();
                 }
-                if (_asyncRegistrationSender != null)
-                {
-                    // Stopped last, after all environments are removed, so no registration is
-                    // posted for an environment that is gone.
-                    _asyncRegistrationSender.Stop();
-                }
             }
         }
 
@@ -214,9 +214,21 @@ namespace Workflow.Hosting
             }
 
             // Runs on a new task so the faulting agent's call returns without waiting for the
-            // retry loop; it uses the manager's token so Dispose stops the restart.
-            Task.Factory.StartNew(() => InitWorkflowWithRetryOnPersitenceFailureAsync(
-                wfPack.Name, wfPack, _cancellationTokenSource.Token));
+            // retry loop; it uses the manager's token so Dispose stops the restart. The faulted
+            // agent's registration and AppDomain go first, so that each restart leaves none behind.
+            Task.Factory.StartNew(() =>
+                {
+                    try
+                    {
+                        SendAgentUnregistration(environment);
+                    }
+                    catch (Exception exception)
+                    {
+                        Logger.LogErrorFormat("Could not send unregistration for agent '{0}': {1}", environment.AgentId, exception.Message);
+                    }
+                    environment.Dispose();
+                    return InitWorkflowWithRetryOnPersitenceFailureAsync(wfPack.Name, wfPack, _cancellationTokenSource.Token);
+                });
         }
 
         #endregion
