@@ -15,19 +15,9 @@ namespace UserManagement.Common
     }
 
     /// <summary>
-    /// Objects a right on a whole object type reaches.
-    /// </summary>
-    public enum EObjectScope
-    {
-        AllObjects,
-        ObjectsCreatedByUserInSameGroup,
-        ObjectsTheUserOwn
-    }
-
-    /// <summary>
     /// One member of an enumeration of the contract.
     /// </summary>
-    [DataContract(Namespace = User.Namespace)]
+    [DataContract]
     public class EnumEntry
     {
         /// <summary>

@@ -1,57 +1,61 @@
 using System.Runtime.Serialization;
+using ProjectBase.WCF.Error;
 
 namespace UserManagement.Common
 {
+    [DataContract]
+    public class ObjectAlreadyExistsFault : Fault
+    {
+        public ObjectAlreadyExistsFault(string message)
+            : base(message)
+        {
+        }
+    }
+
+    [DataContract]
+    public class UnknownUserFault : Fault
+    {
+        public UnknownUserFault(string message)
+            : base(message)
+        {
+        }
+    }
+
+    [DataContract]
+    public class UnknownGroupFault : Fault
+    {
+        public UnknownGroupFault(string message)
+            : base(message)
+        {
+        }
+    }
+
+    [DataContract]
+    public class UnknownRoleFault : Fault
+    {
+        public UnknownRoleFault(string message)
+            : base(message)
+        {
+        }
+    }
+
+    [DataContract]
+    public class UnknownRightFault : Fault
+    {
+        public UnknownRightFault(string message)
+            : base(message)
+        {
+        }
+    }
+
     /// <summary>
-    /// A user, role, group or right of that name (or key) already exists.
+    /// The object is still in use and cannot be deleted.
     /// </summary>
-    [DataContract(Namespace = User.Namespace)]
-    public class ObjectAlreadyExistsFault : Authentication.Common.Fault
+    [DataContract]
+    public class CannotDeleteObjectFault : Fault
     {
-        public ObjectAlreadyExistsFault(string message) : base(message)
-        {
-        }
-    }
-
-    [DataContract(Namespace = User.Namespace)]
-    public class UnknownUserFault : Authentication.Common.Fault
-    {
-        public UnknownUserFault(string message) : base(message)
-        {
-        }
-    }
-
-    [DataContract(Namespace = User.Namespace)]
-    public class UnknownRoleFault : Authentication.Common.Fault
-    {
-        public UnknownRoleFault(string message) : base(message)
-        {
-        }
-    }
-
-    [DataContract(Namespace = User.Namespace)]
-    public class UnknownGroupFault : Authentication.Common.Fault
-    {
-        public UnknownGroupFault(string message) : base(message)
-        {
-        }
-    }
-
-    [DataContract(Namespace = User.Namespace)]
-    public class UnknownRightFault : Authentication.Common.Fault
-    {
-        public UnknownRightFault(string message) : base(message)
-        {
-        }
-    }
-
-    /// <summary>
-    /// The object is still in use (e.g. a role or group that users hold).
-    /// </summary>
-    [DataContract(Namespace = User.Namespace)]
-    public class CannotDeleteObjectFault : Authentication.Common.Fault
-    {
-        public CannotDeleteObjectFault(string message) : base(message)
+        public CannotDeleteObjectFault(string message)
+            : base(message)
         {
         }
     }

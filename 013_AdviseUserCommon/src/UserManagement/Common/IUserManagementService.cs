@@ -10,7 +10,7 @@ namespace UserManagement.Common
     /// when the store refuses the change. Fault comes first in each list: Mono's WCF sends a base
     /// Fault detail as the first listed fault type derived from it.
     /// </summary>
-    [ServiceContract(Namespace = User.Namespace)]
+    [ServiceContract(Namespace = "http://www.vendor.example/XMLSchema/UserManagement/")]
     public interface IUserManagementService
     {
         #region Users

@@ -5,7 +5,7 @@ namespace UserManagement.Common
     /// <summary>
     /// An operation given with a right, optionally limited to a scope of objects.
     /// </summary>
-    [DataContract(Namespace = User.Namespace)]
+    [DataContract]
     public class RightDetail
     {
         [DataMember]
@@ -18,7 +18,7 @@ namespace UserManagement.Common
     /// <summary>
     /// An operation on one object, given by enum or, with UseOperationString, by text.
     /// </summary>
-    [DataContract(Namespace = User.Namespace)]
+    [DataContract]
     public class ComplexOperation
     {
         [DataMember]
@@ -29,26 +29,9 @@ namespace UserManagement.Common
     }
 
     /// <summary>
-    /// A right of a role as the service returns it: the object type (and object, if the right is on
-    /// one) with the operations as stored.
-    /// </summary>
-    [DataContract(Namespace = User.Namespace)]
-    public class Right
-    {
-        [DataMember]
-        public string ObjectType { get; set; }
-
-        [DataMember]
-        public string ObjectId { get; set; }
-
-        [DataMember]
-        public RightDetailResponse[] Details { get; set; }
-    }
-
-    /// <summary>
     /// An operation of a returned right: the operation's name (or text) and the scope's name, or null.
     /// </summary>
-    [DataContract(Namespace = User.Namespace)]
+    [DataContract]
     public class RightDetailResponse
     {
         [DataMember]
@@ -62,7 +45,7 @@ namespace UserManagement.Common
     /// One question "may this user do this operation on this object": Owner is the user who owns
     /// (created) the object; ObjectId null asks about the object type.
     /// </summary>
-    [DataContract(Namespace = User.Namespace)]
+    [DataContract]
     public class CanIDetail
     {
         [DataMember]

@@ -3,17 +3,11 @@ using System.Runtime.Serialization;
 namespace UserManagement.Common
 {
     /// <summary>
-    /// An account as the user-management service hands it out and takes it back. Public read/write
-    /// members and a parameterless constructor, so that XmlSerializer can carry it too.
+    /// A user account as the user-management operations exchange it.
     /// </summary>
-    [DataContract(Namespace = Namespace)]
+    [DataContract]
     public class User
     {
-        /// <summary>
-        /// XML namespace of the user-management contract and its data.
-        /// </summary>
-        public const string Namespace = "http://www.vendor.example/XMLSchema/UserManagement/";
-
         [DataMember]
         public string Username { get; set; }
 
@@ -31,5 +25,34 @@ namespace UserManagement.Common
         /// </summary>
         [DataMember]
         public string[] Groups { get; set; }
+    }
+
+    /// <summary>
+    /// The rights of a role on one object type (or object), as the service returns them.
+    /// </summary>
+    [DataContract]
+    public class Right
+    {
+        [DataMember]
+        public string ObjectType { get; set; }
+
+        /// <summary>
+        /// The object the right is on; null when it is on the whole object type.
+        /// </summary>
+        [DataMember]
+        public string ObjectId { get; set; }
+
+        [DataMember]
+        public RightDetailResponse[] Details { get; set; }
+    }
+
+    /// <summary>
+    /// Which objects a right covers.
+    /// </summary>
+    public enum EObjectScope
+    {
+        AllObjects,
+        ObjectsCreatedByUserInSameGroup,
+        ObjectsTheUserOwn
     }
 }

@@ -438,7 +438,7 @@ namespace UserManagement.Services
             }
         }
 
-        private static FaultException<T> Refuse<T>(T detail) where T : Fault
+        private static FaultException<T> Refuse<T>(T detail) where T : ProjectBase.WCF.Error.Fault
         {
             return new FaultException<T>(detail, detail.Message);
         }

@@ -7,17 +7,22 @@ namespace Advise.Authentication.Proxies
     /// <summary>
     /// Proxy of <see cref="IAuthenticationService"/>. It keeps the token of its last sign-in and
     /// sends it with <see cref="GetRemainingSessionTime"/>, which asks about the caller's session.
+    /// It is opened at once: its users call it from several threads (UserManagementClient signs in
+    /// from its start-up thread), and Mono's ClientBase opens its channel factory on first use
+    /// without a lock, so two first calls at the same time fail.
     /// </summary>
     public class AuthenticationServiceClient : ClientBase<IAuthenticationService>, IAuthenticationService
     {
         public AuthenticationServiceClient(string endpointConfigurationName)
             : base(endpointConfigurationName)
         {
+            Open();
         }
 
         public AuthenticationServiceClient(Binding binding, EndpointAddress remoteAddress)
             : base(binding, remoteAddress)
         {
+            Open();
         }
 
         /// <summary>
