@@ -40,7 +40,12 @@ namespace ProjectBase.Tools.Logging
             {
                 string directory = Path.GetDirectoryName(Path.GetFullPath(FileName));
                 Directory.CreateDirectory(directory);
-                File.AppendAllText(FileName, Formatter.Format(entry) + System.Environment.NewLine);
+                // Other loggers on the same file (another AppDomain or process) may write too.
+                using (var stream = new FileStream(FileName, FileMode.Append, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete))
+                using (var writer = new StreamWriter(stream))
+                {
+                    writer.WriteLine(Formatter.Format(entry));
+                }
                 if (MaxSize > 0 && new FileInfo(FileName).Length > MaxSize)
                 {
                     Roll();
