@@ -204,7 +204,8 @@ namespace Security.Examples
             return client.Endpoints.Cast<ChannelEndpointElement>().Single(e => e.Name == name).Address;
         }
 
-        private static Dictionary<string, string> ReadPairs(string path)
+        /// <summary>The key=value lines of the file ('#' starts a comment), trimmed.</summary>
+        internal static Dictionary<string, string> ReadPairs(string path)
         {
             return File.ReadAllLines(path).Where(l => l.Contains("=") && !l.TrimStart().StartsWith("#"))
                 .ToDictionary(l => l.Substring(0, l.IndexOf('=')).Trim(), l => l.Substring(l.IndexOf('=') + 1).Trim());

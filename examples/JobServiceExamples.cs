@@ -244,10 +244,7 @@ namespace Security.Examples
 
         private static JobServer StartServer(string[] args)
         {
-            var accounts = File.ReadAllLines(args[1])
-                .Where(l => l.Contains("=") && !l.TrimStart().StartsWith("#"))
-                .ToDictionary(l => l.Substring(0, l.IndexOf('=')).Trim(), l => l.Substring(l.IndexOf('=') + 1).Trim());
-            return new JobServer(new Uri(Uri(args)), accounts);
+            return new JobServer(new Uri(Uri(args)), GatewayExamples.ReadPairs(args[1]));
         }
 
         private static string Uri(string[] args)
