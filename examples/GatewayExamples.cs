@@ -17,7 +17,6 @@ using Gateway.Host;
 using Gateway.Listening.AddInViews;
 using Gateway.Plugin.Common.AddInViews;
 using Gateway.Reporting.AddInViews;
-using ProjectBase.Tools.Logging;
 using ProjectBase.Utils;
 using Stubs.Servers.JobService;
 using Stubs.Servers.NotificationCenter;
@@ -30,14 +29,6 @@ namespace Security.Examples
     /// </summary>
     public static class GatewayExamples
     {
-        private class ConsoleLogger : Logger
-        {
-            protected override void WriteToLog(LogEntry entry)
-            {
-                Console.Error.WriteLine("[{0}] {1}", entry.Severity, entry.Message);
-            }
-        }
-
         /// <summary>
         /// reporter INFOFILE [AGENT]: INFOFILE holds the report's key=value lines ('#' starts a
         /// comment). The Notification Center stand-in runs at the address of the
@@ -62,7 +53,7 @@ namespace Security.Examples
                     {
                         Console.WriteLine("  {0} = {1}", entry.Key, entry.Value);
                     }
-                    var job = new JobInfo(notification.Entries, new ConsoleLogger());
+                    var job = new JobInfo(notification.Entries, new JobModelExamples.ConsoleLogger());
                     Console.WriteLine("Read as a job notification: job {0}, state {1}, status {2}, {3}% done, step {4}/{5}, started {6}",
                         job.AdviseJobId, job.State, job.StatusCode, job.PercentCompleted, job.CurrentStep, job.TotalStep, job.StartTime);
                     foreach (var target in job.Targets)

@@ -24,7 +24,8 @@ namespace Security.Examples
     /// </summary>
     public static class JobModelExamples
     {
-        private class ConsoleLogger : Logger
+        /// <summary>Writes the log entries to the standard error.</summary>
+        internal class ConsoleLogger : Logger
         {
             protected override void WriteToLog(LogEntry entry)
             {
