@@ -16,7 +16,6 @@ namespace Advise.Authentication
         where TService : class
     {
         private const string TokenHeaderName = "Token";
-        private const string TokenHeaderNamespace = "http://www.vendor.example/XMLSchema/Authentication/";
 
         private readonly TClient _client;
 
@@ -55,7 +54,7 @@ namespace Advise.Authentication
             {
                 if (Token != null)
                 {
-                    OperationContext.Current.OutgoingMessageHeaders.Add(MessageHeader.CreateHeader(TokenHeaderName, TokenHeaderNamespace, Token));
+                    OperationContext.Current.OutgoingMessageHeaders.Add(MessageHeader.CreateHeader(TokenHeaderName, global::Authentication.Common.Fault.Namespace, Token));
                 }
                 action(_client);
             }
