@@ -22,13 +22,10 @@ namespace ProjectBase.Tools
         public ShareFolderAccess(string path, string username, string password, bool needWrite)
         {
             SharePath = path;
-            NeedWrite = needWrite;
             UpdateCredentials(username, password);
         }
 
         public string SharePath { get; private set; }
-
-        public bool NeedWrite { get; private set; }
 
         /// <summary>
         /// The folder, read afresh at each call.
