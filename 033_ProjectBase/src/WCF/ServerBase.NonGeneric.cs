@@ -1,5 +1,7 @@
+using System;
+using System.Runtime.ExceptionServices;
 using System.ServiceModel;
-using System.Transactions;
+using System.Threading;
 using ProjectBase.Tools.Logging;
 
 namespace ProjectBase.WCF
@@ -36,12 +38,28 @@ namespace ProjectBase.WCF
         /// </summary>
         public virtual void Start()
         {
-            // Mono's ServiceHost.Open leaves a transaction of its own ambient on the calling thread
-            // (and Close completes it without ending it): database connections later opened on
-            // this thread would enlist in it, then fail. The caller's ambient one is put back.
-            var ambient = Transaction.Current;
-            _host.Open();
-            Transaction.Current = ambient;
+            // Mono's ServiceHost.Open leaves a transaction of its own ambient on the opening thread
+            // (and Close completes it without ending it): database connections, or any read of
+            // Transaction.Current, later made on that thread would fail. The host is opened on a
+            // thread of its own.
+            Exception error = null;
+            var opener = new Thread(() =>
+            {
+                try
+                {
+                    _host.Open();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            opener.Start();
+            opener.Join();
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
             Logger.LogInfo("Server started: " + _host.Description.ServiceType);
         }
 
