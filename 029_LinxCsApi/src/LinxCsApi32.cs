@@ -100,7 +100,7 @@ namespace LinxCsApi
         public static extern uint LINX_GetEventFamFromEvent(LinxCsApi.LINX_EVENTID _EventId_E, ref LinxCsApi.LINX_EVENT_FAMILY _pEventFamily_E);
 
         [DllImport(Library)]
-        public static extern uint LINX_ConvertPlRecRightsToChInfo(uint _NbSpipPorts_U32, LinxCsApi.LINX_SERVERPLAYRECRIGHT[] _pPlayRecRights_X, ref uint _pNbChannels_U32, LinxCsApi.LINX_CHANNELS_CONFIG[] _pChannelsConfig_X);
+        public static extern uint LINX_ConvertPlRecRightsToChInfo(uint _NbSpipPorts_U32, LinxCsApi.LINX_SERVERPLAYRECRIGHT[] _pPlayRecRights_X, ref uint _pNbChannels_U32, [In][Out] LinxCsApi.LINX_CHANNELS_CONFIG[] _pChannelsConfig_X);
 
         [DllImport(Library)]
         public static extern uint LINX_GetInfoPlayFromEvent(ref LinxCsApi.LINX_EVENT _pEvent_X, ref LinxCsApi.LINX_INFOPLAY _pInfoPlay_X);
@@ -112,7 +112,7 @@ namespace LinxCsApi
         public static extern uint LINX_GetInfoLtcFromEvent(ref LinxCsApi.LINX_EVENT _pEvent_X, ref LinxCsApi.LINX_INFOLTC _pInfoLtc_X);
 
         [DllImport(Library)]
-        public static extern uint LINX_GetPlayRecRightsFromEvent(ref LinxCsApi.LINX_EVENT _pEvent_X, ref uint _pNbPhysicalPorts_U32, LinxCsApi.LINX_SERVERPLAYRECRIGHT[] _pPlayRecRights_X);
+        public static extern uint LINX_GetPlayRecRightsFromEvent(ref LinxCsApi.LINX_EVENT _pEvent_X, ref uint _pNbPhysicalPorts_U32, [In][Out] LinxCsApi.LINX_SERVERPLAYRECRIGHT[] _pPlayRecRights_X);
 
         [DllImport(Library)]
         public static extern uint LINX_IpConnect(ref LinxCsApi.LINX_IPADDRESS _pTargetIp_X, ref IntPtr _ppConnectionId);
