@@ -7,12 +7,15 @@ namespace Advise.Authentication.Proxies
     /// <summary>
     /// Proxy of <see cref="IAuthenticationService"/>. It keeps the token of its last sign-in and
     /// sends it with <see cref="GetRemainingSessionTime"/>, which asks about the caller's session.
-    /// It is opened at once: its users call it from several threads (UserManagementClient signs in
-    /// from its start-up thread), and Mono's ClientBase opens its channel factory on first use
-    /// without a lock, so two first calls at the same time fail.
+    /// Its users call it from several threads (UserManagementClient signs in from its start-up
+    /// thread), so it is opened at once and makes one call at a time: Mono's ClientBase opens its
+    /// channel factory on first use, and Mono's formatter fills its serializers on an operation's
+    /// first call, both without a lock.
     /// </summary>
     public class AuthenticationServiceClient : ClientBase<IAuthenticationService>, IAuthenticationService
     {
+        private readonly object _callLock = new object();
+
         public AuthenticationServiceClient(string endpointConfigurationName)
             : base(endpointConfigurationName)
         {
@@ -32,30 +35,43 @@ namespace Advise.Authentication.Proxies
 
         public string Authenticate(string username, string password)
         {
-            return Token = Channel.Authenticate(username, password);
+            lock (_callLock)
+            {
+                return Token = Channel.Authenticate(username, password);
+            }
         }
 
         public string AuthenticateWithNtlmCredentials()
         {
-            return Token = Channel.AuthenticateWithNtlmCredentials();
+            lock (_callLock)
+            {
+                return Token = Channel.AuthenticateWithNtlmCredentials();
+            }
         }
 
         public string AuthenticateWithEmail(string email, string password)
         {
-            return Token = Channel.AuthenticateWithEmail(email, password);
+            lock (_callLock)
+            {
+                return Token = Channel.AuthenticateWithEmail(email, password);
+            }
         }
 
         public void Logout(string token)
         {
-            Channel.Logout(token);
-            if (token == Token)
+            lock (_callLock)
             {
-                Token = null;
+                Channel.Logout(token);
+                if (token == Token)
+                {
+                    Token = null;
+                }
             }
         }
 
         public int GetRemainingSessionTime()
         {
+            lock (_callLock)
             using (new OperationContextScope(InnerChannel))
             {
                 if (Token != null)
@@ -68,7 +84,10 @@ namespace Advise.Authentication.Proxies
 
         public EAuthenticationMode GetAuthenticationMode()
         {
-            return Channel.GetAuthenticationMode();
+            lock (_callLock)
+            {
+                return Channel.GetAuthenticationMode();
+            }
         }
     }
 }
