@@ -77,6 +77,7 @@ namespace Security.Tests.UserServer
                 Assert.Throws<FaultException<ObjectAlreadyExistsFault>>(() => client.CreateRole("Operators"));
                 Assert.Throws<FaultException<UnknownRoleFault>>(() => client.CreateUser(new User { Username = "bob", Roles = new[] { "Nobody" } }, "secret#2"));
 
+                client.AddOrUpdateRoleRightOnObjectType("Operators", "Job", new[] { new RightDetail { Operation = EOperation.Delete, ObjectScope = EObjectScope.AllObjects } });
                 client.AddOrUpdateRoleRightOnObjectType("Operators", "Job", new[]
                 {
                     new RightDetail { Operation = EOperation.Read, ObjectScope = EObjectScope.AllObjects },
@@ -85,10 +86,10 @@ namespace Security.Tests.UserServer
                 client.AddOrUpdateRoleRightOnObject("Operators", "Clip", "42", new[] { EOperation.Delete });
                 Func<EOperation, string, string, string, CanIDetail> ask = (operation, type, id, owner) =>
                     new CanIDetail { Username = "alice", Operation = operation, ObjectType = type, ObjectId = id, Owner = owner };
-                Assert.Equal(new[] { true, false, true, true }, client.CanI(new[]
+                Assert.Equal(new[] { true, false, true, true, false }, client.CanI(new[]
                 {
                     ask(EOperation.Read, "Job", "7", "bob"), ask(EOperation.Update, "Job", "7", "bob"),
-                    ask(EOperation.Update, "Job", "7", "alice"), ask(EOperation.Delete, "Clip", "42", "bob")
+                    ask(EOperation.Update, "Job", "7", "alice"), ask(EOperation.Delete, "Clip", "42", "bob"), ask(EOperation.Delete, "Job", "7", "bob")
                 }));
                 client.DeleteRoleRight("Operators", "Clip", "42");
                 client.InitializeRights("Operators", new List<KeyValuePair<string, RightDetail[]>>

@@ -5,8 +5,8 @@ namespace Authentication.Data.DomainObjects
 {
     /// <summary>
     /// A right on an object type, or on one object of it when ObjectId is set (table Rights). The
-    /// owner is stored by Name and Type. A detail removed from RightDetails waits in ItemsToDelete
-    /// until the right is saved.
+    /// owner is stored by Name and Type. A detail added to RightDetails takes the right's key; one
+    /// removed waits in ItemsToDelete until the right is saved.
     /// </summary>
     public class Right : IEntity
     {
@@ -15,7 +15,7 @@ namespace Authentication.Data.DomainObjects
         public Right()
         {
             ItemsToDelete = new List<RightDetail>();
-            RightDetails = new FixupCollection<RightDetail>(d => ItemsToDelete.Remove(d), d => ItemsToDelete.Add(d));
+            RightDetails = new FixupCollection<RightDetail>(d => { ItemsToDelete.Remove(d); d.RightId = RightId; }, d => ItemsToDelete.Add(d));
         }
 
         public int RightId { get; set; }
