@@ -106,7 +106,17 @@ namespace ProjectBase.IO
           // The item is stored as the result before processing so the completion handler can name
           // it in its log.
           e.Result = e.Argument;
-          Process(e.Argument);
+          try
+          {
+            Process(e.Argument);
+          }
+          finally
+          {
+            // Removed while still busy, which frees a slot for ProcessQueue: a finished worker
+            // left in the list would look idle to ProcessQueue and be started again.
+            lock (threads.SyncRoot)
+              threads.Remove(threads.First(k => k.Key == thread));
+          }
         };
         thread.RunWorkerCompleted += thread_RunWorkerCompleted;
         var fsiInfo = (FileSystemInfo) param;
@@ -127,10 +137,6 @@ namespace ProjectBase.IO
         {
           logger.LogError("Error on scan : " + shareFolderAccess.SharePath + " : " + e.Error);
         }
-        var thread = sender as BackgroundWorker;
-        KeyValuePair<BackgroundWorker, object>? t = threads.FirstOrDefault(k => k.Key == thread);
-        // Removing the finished worker frees a slot for ProcessQueue.
-        threads.Remove(t.Value);
         var nbRunning = CountThreadsBusy();
         var result = e.Result as FileSystemInfo;
         if (result == null)
