@@ -116,10 +116,13 @@ namespace Advise.Jobs.InternalClient
                     AbsoluteExpiration = DateTimeOffset.UtcNow.Add(_userTokenCacheExpiration),
                     RemovedCallback = arguments =>
                     {
-                        // The callback runs for any removal, including expiry and replacement by
-                        // Set with a new token. A renewal therefore also raises CredentialsRemoved
-                        // for that username, after the new entry has been written.
-                        CredentialsRemoved?.Invoke(arguments.CacheItem.Key);
+                        // The callback runs for any removal. A replacement by Set with a renewed
+                        // token is reported as Removed and keeps the credentials, so it is not
+                        // raised for that.
+                        if (arguments.RemovedReason != CacheEntryRemovedReason.Removed)
+                        {
+                            CredentialsRemoved?.Invoke(arguments.CacheItem.Key);
+                        }
                     }
                 });
             }

@@ -141,6 +141,12 @@ namespace Security.Tests.JobService
                 Assert.Equal(first, second);
                 Assert.True(cache.IsUserInCache("bert", "pw"));
                 Assert.Null(cache.GetToken("bert", "other"));
+                using (var client = new AdviseJobServiceFactory().CreateClient(Uri(18607), first))
+                {
+                    client.Logout(null);
+                }
+                cache.CreateClientAndAuthenticateIfNeeded(Uri(18607), "bert", "pw", out second).Dispose();
+                Assert.NotEqual(first, second);
                 Assert.Empty(removed);
 
                 System.Threading.Thread.Sleep(1500);
