@@ -47,6 +47,9 @@ namespace Advise.Logic.XServer
 					if (xmlSourceMedia is IXmlSourceClip)
 					{
 						var clip = xmlSourceMedia as IXmlSourceClip;
+						if (clip.Server == null)
+							throw new ResolvingGigaAddressException((string)null);
+
 						SetGigAddressesIfNeeded(clip.Server);
 					}
 				}
@@ -57,7 +60,6 @@ namespace Advise.Logic.XServer
 				if (target is IXmlTargetClip)
 				{
 					var clipTarget = (IXmlTargetClip)target;
-					// Source clips are not checked for a null server here, only target clips.
 					if (clipTarget.Server == null)
 						throw new ResolvingGigaAddressException((string)null);
 

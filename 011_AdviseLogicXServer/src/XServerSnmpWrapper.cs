@@ -131,8 +131,9 @@ namespace Advise.Logic.XServer
             _vList.Add(var);
 
             // The long-GOP and proxy variables are requested only from a 2.x agent with build 20
-            // or higher. Without them those two configurations keep their default values.
-            if (agentVersion != null && agentVersion.Major == 2 && agentVersion.Build >= 20)
+            // or higher, or a later major version. Without them those two configurations keep
+            // their default values.
+            if (agentVersion != null && (agentVersion.Major > 2 || agentVersion.Major == 2 && agentVersion.Build >= 20))
             {
                 var = new Variable(_torbetorSrvAvChnLongGopVideoCodec);
                 _vList.Add(var);
@@ -153,9 +154,9 @@ namespace Advise.Logic.XServer
                 _vList.Add(var);     
             }
 
-            // The dual-view variable needs build 24 or higher on a 2.x agent. Without it,
-            // DualPlayEnabled on the intra configuration stays null.
-            if (agentVersion != null && agentVersion.Major == 2 && agentVersion.Build >= 24)
+            // The dual-view variable needs build 24 or higher on a 2.x agent, or a later major
+            // version. Without it, DualPlayEnabled on the intra configuration stays null.
+            if (agentVersion != null && (agentVersion.Major > 2 || agentVersion.Major == 2 && agentVersion.Build >= 24))
             {
                 _vList.Add(new Variable(_dualView));
             }
@@ -167,8 +168,8 @@ namespace Advise.Logic.XServer
             _vList.Add(var);
 
             // The intra horizontal resolution is requested only from a 2.x agent with build 10 or
-            // higher. A 3.x agent fails all of these checks, because Major must equal 2.
-            if (agentVersion != null && agentVersion.Major == 2 && agentVersion.Build >= 10)
+            // higher, or a later major version.
+            if (agentVersion != null && (agentVersion.Major > 2 || agentVersion.Major == 2 && agentVersion.Build >= 10))
             {
                 var = new Variable(_videoHorRes);
                 _vList.Add(var);

@@ -91,6 +91,8 @@ namespace Security.Tests.VideoServers
 
                 Assert.Throws<ResolvingGigaAddressException>(() => devices.Manager.GigaAddressResolver.ResolveGigaAddress(
                     VideoServerDevices.Job("<Job><Medias><Clip id='101A' mtpc='127.0.0.77'/></Medias></Job>")));
+                Assert.Throws<ResolvingGigaAddressException>(() => devices.Manager.GigaAddressResolver.ResolveGigaAddress(
+                    VideoServerDevices.Job("<Job><Medias><Clip id='101A'/></Medias></Job>")));
             }
         }
     }

@@ -19,7 +19,8 @@ namespace Stubs.Servers.VideoServers
     /// &lt;Job id="..." [grab="true"]&gt; with an optional &lt;SourceElection&gt; (rules), a source
     /// (&lt;Medias&gt; or &lt;Edl&gt;&lt;Edit&gt;&lt;Track&gt;&lt;Group camera=".."&gt; medias, and
     /// &lt;Auxiliary&gt;&lt;Group&gt;) and &lt;Targets&gt;&lt;Clip mtpc giga1 giga2/&gt;. A media is
-    /// &lt;Clip id="101A" idType="LSM" essence="..." mtpc="..." giga1="..." giga2="..."/&gt; or
+    /// &lt;Clip id="101A" idType="LSM" essence="..." mtpc="..." giga1="..." giga2="..."/&gt; (with
+    /// neither mtpc nor giga1, a clip has no server) or
     /// &lt;File location="..."/&gt;. Rules: &lt;StorageType|Resolution|Essence [enabled="false"]&gt;
     /// with &lt;Accept&gt;value&lt;/Accept&gt; and &lt;Reject&gt;value&lt;/Reject&gt; items in rank order.
     /// </summary>
@@ -93,7 +94,7 @@ namespace Stubs.Servers.VideoServers
         {
             Id = new Id((string)clip.Attribute("id"), (EIdType)Enum.Parse(typeof(EIdType), (string)clip.Attribute("idType") ?? "LSM"));
             Essence = clip.Attribute("essence") == null ? (EIXmlEssence?)null : (EIXmlEssence)Enum.Parse(typeof(EIXmlEssence), (string)clip.Attribute("essence"));
-            Server = new XmlXServer(clip);
+            Server = clip.Attribute("mtpc") == null && clip.Attribute("giga1") == null ? null : new XmlXServer(clip);
         }
 
         public Id Id { get; private set; }
