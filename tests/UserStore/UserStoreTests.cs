@@ -109,6 +109,8 @@ namespace Security.Tests.UserStore
                 Assert.Null(logic.GetRight(logic.GetGroup("Archive"), "Job", "42"));
 
                 viewers.Rename("Readers");
+                Assert.Throws<CreateException>(() => logic.GetGroup("Editors").Rename("archive"));
+                Assert.Equal("Editors", logic.GetGroup("Editors").GroupName);
                 logic.GetGroup("Editors").Rename("Writers");
                 Assert.Null(logic.GetRole("Viewers"));
                 Assert.Equal(new[] { "Publish", "Read" }, logic.GetRight(logic.GetRole("Readers"), "Job").Details.Select(d => d.OperationString).OrderBy(o => o));

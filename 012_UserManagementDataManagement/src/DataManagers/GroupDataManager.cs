@@ -49,10 +49,10 @@ namespace UserManagement.DataManagement.DataManagers
 
             lock (group)
             {
-                existGroup = Get(group.GroupName);
                 // Saving the same instance again is allowed; only a different group with the same
-                // name is rejected.
-                if (existGroup != null && existGroup != group)
+                // name is rejected, also when this instance is renamed and found first.
+                existGroup = _cache.Groups.FirstOrDefault(r => r != group && String.Equals(r.GroupName, group.GroupName, StringComparison.OrdinalIgnoreCase));
+                if (existGroup != null)
                     throw new CreateException("Group " + group.GroupName + " already exists");
 
                 using (var uow = _unitOfWorkFactory.CreateUnitOfWork(true))
@@ -96,13 +96,24 @@ namespace UserManagement.DataManagement.DataManagers
         {
             lock (group)
             {
-                // The name changes before the duplicate check in Save, so a clash with another
-                // group throws with the new name already set on this instance.
+                // The name changes before the duplicate check in Save; when Save throws, the old
+                // name and rights snapshot are put back on this cached instance.
+                var oldGroupName = group.GroupName;
+                var previousRights = new HashSet<Right>(group.PreviousRights);
                 group.GroupName = newGroupName;
                 // Rights are linked to their group by name: an empty snapshot makes Save write
                 // every right again, under the new name.
                 group.PreviousRights.Clear();
-                Save(group);
+                try
+                {
+                    Save(group);
+                }
+                catch
+                {
+                    group.GroupName = oldGroupName;
+                    group.PreviousRights = previousRights;
+                    throw;
+                }
             }
         }
 
