@@ -607,16 +607,17 @@ namespace Advise.User.Common
         }
 
         /// <summary>
-        /// Adds the role only on the User objects fetched here. AssignRole marks these changes as
-        /// not yet persisted.
+        /// Adds the role to the User objects fetched here that lack it, then stores each of them
+        /// through UpdateUser.
         /// </summary>
         private void AssignFormOnlyAuthenticationToExistingUsersIfNeeded(string token)
         {
             var users = GetUsers(token);
-            var usersWhoNeeds = users.Where(user => NeddToAddFormOnlyRole(user.Roles));
+            var usersWhoNeeds = users.Where(user => NeddToAddFormOnlyRole(user.Roles) && !user.Roles.Contains("FormOnlyAuthentication"));
             foreach (var user in usersWhoNeeds)
             {
                 AssignFormOnlyAuthenticationIfNeeded(user);    
+                UpdateUser(user, token);
             }
         }
 

@@ -63,7 +63,13 @@ namespace Security.Tests.UserServer
                 Assert.Equal(new[] { "TORBETOR Administrator" }, client.GetUserByUsernameInternal("administrator").Roles);
                 Assert.Equal(new[] { "FormOnlyAuthentication", "Xsquare Internal" }, client.GetUserByUsernameInternal("evsinternal").Roles.OrderBy(r => r));
                 Assert.NotNull(client.Authenticate("XsqJobManager", "<JOB_MANAGER_PASSWORD>"));
-            }, service => service.CreateRole("XsquareMonitoring"))); // renamed, the other roles are created
+                Assert.Equal(new[] { "FormOnlyAuthentication", "Xsquare ThirdParty" }, client.GetUserByUsernameInternal("partner").Roles.OrderBy(r => r));
+            }, service =>
+            {
+                service.CreateRole("XsquareMonitoring"); // renamed, the other roles are created
+                service.CreateRole("Xsquare ThirdParty");
+                service.CreateUser(new User { Username = "partner", Roles = new[] { "Xsquare ThirdParty" } }, "partner#1");
+            }));
         }
 
         [Fact]
