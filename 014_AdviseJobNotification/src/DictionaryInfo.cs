@@ -22,6 +22,9 @@ namespace Advise.JobNotification
 			
 			foreach (Entry entry	in infos)
 			{
+				// Null entries are allowed in the array and are skipped here.
+				if (entry == null)
+					continue;
 				this.dict.Add(entry.Key, entry.Value);
 			}
 		}

@@ -38,9 +38,7 @@ namespace Advise.JobNotification
             {
                 this.val = value;
                 this.ValueUpdated = true;
-                // Throws NullReferenceException when a nullable T is set to null, because ToString
-                // is called on the value.
-                this.entry.Value = value.ToString();
+                this.entry.Value = value == null ? null : value.ToString();
             }
         }
 
@@ -184,14 +182,13 @@ namespace Advise.JobNotification
         }
 
         /// <summary>
-        /// Throws when the type key is missing or not an integer; the key lookup does not skip null
-        /// entries, so a null element also lands in the catch.
+        /// Throws when the type key is missing or not an integer; null entries are skipped.
         /// </summary>
         public ENotificationType GetNotificationType()
         {
             try
             {
-                Entry entry = this.info.FirstOrDefault(i => i.Key == ConstantEnum.NOTIFICATION_TYPE_KEY);
+                Entry entry = this.info.FirstOrDefault(i => i != null && i.Key == ConstantEnum.NOTIFICATION_TYPE_KEY);
                 return (ENotificationType)int.Parse(entry.Value);
             }
             catch (Exception ex)
@@ -211,7 +208,7 @@ namespace Advise.JobNotification
             ENotificationType notifiationType;
             try
             {
-                Entry entry = info.FirstOrDefault(i => i.Key == ConstantEnum.NOTIFICATION_TYPE_KEY);
+                Entry entry = info.FirstOrDefault(i => i != null && i.Key == ConstantEnum.NOTIFICATION_TYPE_KEY);
                 notifiationType = (ENotificationType)int.Parse(entry.Value);
             }
             catch (Exception ex)
@@ -231,7 +228,7 @@ namespace Advise.JobNotification
             ENotificationType notifiationType;
             try
             {
-                Entry entryType = info.FirstOrDefault(i => i.Key == ConstantEnum.NOTIFICATION_TYPE_KEY);
+                Entry entryType = info.FirstOrDefault(i => i != null && i.Key == ConstantEnum.NOTIFICATION_TYPE_KEY);
 
                 if (entryType == null)
                 {

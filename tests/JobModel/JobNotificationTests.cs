@@ -30,6 +30,8 @@ namespace Security.Tests.JobModel
             Assert.Equal(new[] { "/out/a.mxf", null }, info.Targets.Select(t => t.Destination.Value));
             Assert.Equal(EState.Finished, info.Targets[1].State.Value);
             Assert.Equal(12.5, info.Targets[1].PercentCompleted.Value);
+            info.AdviseJobId.Value = null;
+            Assert.Null(info.AdviseJobId.EntryValue);
 
             Assert.Equal(EProcessorNotification.Stop, new JobProcessorInfo(Entries("notification_type=2", "processor_name=FTA-01"), logger).Notification);
             Assert.Throws<ArgumentException>(() => new JobProcessorInfo(job, logger));
@@ -37,6 +39,8 @@ namespace Security.Tests.JobModel
             var raw = Entries("origin=scanner");
             Assert.Null(Info.GetNotificationType(raw));
             Assert.Equal("scanner", new DictionaryInfo(raw, logger).Infos["origin"]);
+            Assert.Equal("scanner", new DictionaryInfo(new Entry[] { null }.Concat(raw).ToArray(), logger).Infos["origin"]);
+            Assert.Equal(ENotificationType.JobNotification, Info.GetNotificationType(new Entry[] { null }.Concat(job).ToArray()));
         }
     }
 }
