@@ -32,6 +32,9 @@ namespace Security.Tests.JobModel
             Assert.Equal(EJobType.Unknown, update.JobType);
             var again = (V1UpdateWrapper)_helper.CreateJobFromString(_helper.CreateXmlFromJob(update));
             Assert.Equal(new[] { "V1-1", "1042", "10:20:30:00" }, new[] { again.XmlId, again.RelatedJobId, again.JobTrainOutTC });
+            var transfer = (V1TransferWrapper)_helper.CreateJobFromString(V1("TRANSFER", ""));
+            transfer.Update(update);
+            Assert.Contains("<Job_Train_Out_TC>10:20:30:00</Job_Train_Out_TC>", _helper.CreateXmlFromJob(transfer));
 
             var cancel = Assert.IsType<CancelWrapper>(_helper.CreateJobFromString("<Job " + Xsi + " xsi:type='CancelJob' id='V2-1'><RelatedJobId>7</RelatedJobId></Job>"));
             var cancelAgain = (CancelWrapper)_helper.CreateJobFromString(_helper.CreateXmlFromJob(cancel));

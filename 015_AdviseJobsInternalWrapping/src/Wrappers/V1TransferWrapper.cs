@@ -46,12 +46,12 @@ namespace Advise.Jobs.Internal.Wrapping.Wrappers
 		}
 
 		/// <summary>
-		/// Only takes the train-out timecode and its DTC from the update; any job that is not an
-		/// UpdateWrapper throws.
+		/// Only takes the train-out timecode and its DTC from the update, of either format; any
+		/// other job throws.
 		/// </summary>
 		public void Update(IXmlUpdateJob job)
 		{
-			var w = job as UpdateWrapper;
+			var w = job as IXmlUpdateJobWrapper;
             if (w == null)
             {
                 throw new System.Exception("Cannot update job with " + job.GetType());
