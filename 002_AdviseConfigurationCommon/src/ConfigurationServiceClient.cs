@@ -44,10 +44,17 @@ namespace Advise.Configuration.Common {
                 base(binding, remoteAddress) {
         }
         
+        private OperationContextScope headerScope;
+        
+        /// <summary>
+        /// The scope that holds the headers stays open, so they go with every later call that this
+        /// thread makes through the proxy.
+        /// </summary>
         public void AddHeader(MessageHeader header) {
-            using (new OperationContextScope(this.InnerChannel)) {
-                OperationContext.Current.OutgoingMessageHeaders.Add(header);
+            if (this.headerScope == null) {
+                this.headerScope = new OperationContextScope(this.InnerChannel);
             }
+            OperationContext.Current.OutgoingMessageHeaders.Add(header);
         }
         
         /// <summary>

@@ -2,14 +2,14 @@ using System.Runtime.Serialization;
 
 namespace Advise.Configuration.Common
 {
-   /// <summary>
-   /// These three properties lack DataMember, so they are not serialized.
-   /// </summary>
    [ DataContractAttribute(Namespace= ConfigurationFault.DefaultNamespace)]
 	public class XmlScanDto:ScanDto
 	{
+      [ DataMember]
       public bool KeepWrapperEncoderFromJob{get; set;} 
+      [ DataMember]
       public bool ApplyXslTransform{get; set;}
+      [ DataMember]
       public string XslPath{get; set;}
 	}
 }

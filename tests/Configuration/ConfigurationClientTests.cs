@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 using System.Threading;
+using System.Threading.Tasks;
 using Advise.Configuration.Common;
 using Stubs.Servers.Configuration;
 using Xunit;
@@ -10,6 +12,52 @@ namespace Security.Tests.Configuration
 {
     public class ConfigurationClientTests
     {
+        [ServiceContract(Name = "IConfigurationService", Namespace = "http://www.torbetor.tv/XMLSchema/Advise/Configuration/")]
+        public interface IHeaderEchoService
+        {
+            [OperationContract]
+            string[] GetGroupsPublishedToTarget(Guid targetId);
+        }
+
+        /// <summary>
+        /// Answers with the value of the call's "Group" header, if it has one.
+        /// </summary>
+        [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
+        public class HeaderEchoService : IHeaderEchoService
+        {
+            public string[] GetGroupsPublishedToTarget(Guid targetId)
+            {
+                MessageHeaders headers = OperationContext.Current.IncomingMessageHeaders;
+                int index = headers.FindHeader("Group", "urn:test");
+                return index < 0 ? new string[0] : new[] { headers.GetHeader<string>(index) };
+            }
+        }
+
+        [Fact]
+        public void AddedHeaderGoesWithTheLaterCalls()
+        {
+            var host = new ServiceHost(new HeaderEchoService());
+            host.AddServiceEndpoint(typeof(IHeaderEchoService), new BasicHttpBinding(), "http://127.0.0.1:18853/configuration");
+            host.Open();
+            try
+            {
+                // On a thread of its own, which ends with the header's operation context.
+                Task.Factory.StartNew(() =>
+                {
+                    var client = new ConfigurationServiceClient(new BasicHttpBinding(), new EndpointAddress("http://127.0.0.1:18853/configuration"));
+                    Assert.Empty(client.GetGroupsPublishedToTarget(Guid.NewGuid()));
+                    client.AddHeader(MessageHeader.CreateHeader("Group", "urn:test", "editors"));
+                    Assert.Equal(new[] { "editors" }, client.GetGroupsPublishedToTarget(Guid.NewGuid()));
+                    Assert.Equal(new[] { "editors" }, client.GetGroupsPublishedToTarget(Guid.NewGuid()));
+                    client.Close();
+                }, TaskCreationOptions.LongRunning).Wait();
+            }
+            finally
+            {
+                host.Close();
+            }
+        }
+
         [Fact]
         public void ScanFoldersAndTargetsAreSavedListedReadAndDeleted()
         {
