@@ -261,12 +261,19 @@ namespace JobProcessors.Services.Common
             }
             finally
             {
-                // Close can itself throw on a faulted channel, in which case that exception
-                // replaces the original one.
+                // A faulted channel is aborted, because Close would throw on it and replace the
+                // original exception.
                 IClientChannel openedChannel = channel as IClientChannel;
                 if (openedChannel != null)
                 {
-                    openedChannel.Close();
+                    if (openedChannel.State == CommunicationState.Faulted)
+                    {
+                        openedChannel.Abort();
+                    }
+                    else
+                    {
+                        openedChannel.Close();
+                    }
                     openedChannel.Dispose();
                 }
                 if (channelFactory != null)

@@ -128,7 +128,16 @@ namespace JobProcessors.Services.Common
                 IClientChannel channel = service as IClientChannel;
                 if (channel != null)
                 {
-                    channel.Close();
+                    // A faulted channel is aborted, because Close would throw on it and replace
+                    // the original exception.
+                    if (channel.State == CommunicationState.Faulted)
+                    {
+                        channel.Abort();
+                    }
+                    else
+                    {
+                        channel.Close();
+                    }
                     channel.Dispose();
                 }
 
