@@ -10,15 +10,20 @@ namespace Advise.AssociationTool.Common
 
         private static ProjectBase.Tools.Logging.CompositeLogger logger;
 
+        private static readonly object loggerLock = new object();
+
         public static ProjectBase.Tools.Logging.CompositeLogger Logger
         {
             get
             {
-                // Lazy creation with no lock: two threads reading Logger at the same time can both
-                // see null and each build a logger.
-                if (logger == null)
+                // Lazy creation under a lock: another thread reading Logger waits until the logger
+                // has all its loggers.
+                lock (loggerLock)
                 {
-                    InitLogger();
+                    if (logger == null)
+                    {
+                        InitLogger();
+                    }
                 }
 
                 return logger;

@@ -90,9 +90,10 @@ namespace Advise.Configuration.Common {
         /// exception and no cancel flag are passed, so reading data does not throw for that reason.
         /// </summary>
         private void OnSendNotificationToClientsReceived(object state) {
-            if ((this.SendNotificationToClientsReceivedEvent != null)) {
+            System.EventHandler<SendNotificationToClientsReceivedEventArgs> handler = this.SendNotificationToClientsReceivedEvent;
+            if ((handler != null)) {
                 object[] results = ((object[])(state));
-				this.SendNotificationToClientsReceivedEvent(this, new SendNotificationToClientsReceivedEventArgs(results, null, false, null));
+				handler(this, new SendNotificationToClientsReceivedEventArgs(results, null, false, null));
             }
         }
 

@@ -25,7 +25,15 @@ namespace Advise.Jobs.InternalClient
         public IDisposableAdvISEJobService CreateClientAndAuthenticateIfNeeded(string uri, string token, string username, string password, string endpointConfigurationName, out string newToken)
         {
             var client = new Client(endpointConfigurationName, new EndpointAddress(uri), token);
-            AuthenticateIfNeeded(token, username, password, client, out newToken);
+            try
+            {
+                AuthenticateIfNeeded(token, username, password, client, out newToken);
+            }
+            catch
+            {
+                client.Dispose();
+                throw;
+            }
             return client;
         }
 
@@ -33,7 +41,15 @@ namespace Advise.Jobs.InternalClient
         public IDisposableAdvISEJobService CreateClientAndAuthenticateIfNeeded(string uri, string token, string username, string password, TimeSpan timeout, out string newToken)
         {
             var client = new Client(uri, token, timeout);
-            AuthenticateIfNeeded(token, username, password, client, out newToken);
+            try
+            {
+                AuthenticateIfNeeded(token, username, password, client, out newToken);
+            }
+            catch
+            {
+                client.Dispose();
+                throw;
+            }
             return client;
         }
 
@@ -53,8 +69,8 @@ namespace Advise.Jobs.InternalClient
             catch (FaultException<StatusType> ex)
             {
                 // Only internal code 60002 is swallowed; it is handled as a session that can no
-                // longer be used. Any other fault from the session check reaches the caller, and
-                // the client created by the caller is not disposed.
+                // longer be used. Any other fault from the session check reaches the caller, which
+                // disposes the client it created.
                 if (ex.Detail.internalCode != "60002")
                 {
                     throw;

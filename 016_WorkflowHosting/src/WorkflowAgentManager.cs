@@ -178,6 +178,10 @@ namespace Workflow.Hosting
                         {
                             Logger.LogErrorFormat("Could not send unregistration for agent '{0}': {1}", environment.AgentId, exception.Message);
                         }
+                        catch (Exception exception)
+                        {
+                            Logger.LogErrorFormat("Could not send unregistration for agent '{0}': {1}", environment.AgentId, exception.Message);
+                        }
                         environment.Dispose();
                     });
                     _workflowEnvironnements.Clear();

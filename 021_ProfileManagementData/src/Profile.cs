@@ -52,9 +52,9 @@ namespace ProfileManagement.Data
             {
 
 
-                // Writes and deletes take the same lock on UserName, so they do not interleave for
-                // one user.
-                lock (UserName)
+                // Writes and deletes take the same lock on the interned UserName, so they do not
+                // interleave for one user, whatever profile instance they go through.
+                lock (string.Intern(UserName))
                 {
 
 
@@ -106,7 +106,7 @@ namespace ProfileManagement.Data
         public void Delete(string key)
         {
 
-            lock (UserName)
+            lock (string.Intern(UserName))
             {
 
                 var Keys = (string[])base["Keys"];

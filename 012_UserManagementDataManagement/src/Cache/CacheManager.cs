@@ -161,11 +161,15 @@ namespace UserManagement.DataManagement.Cache
         {
             if (entity.CacheState == EEntityCacheState.Changed || entity.CacheState == EEntityCacheState.None)
             {
-                if (!list.Contains((T) entity))
+                // The check and the add are made under the list's lock, so the entity is added once.
+                lock (list.SyncRoot)
                 {
-                    list.Add((T) entity);
+                    if (!list.Contains((T) entity))
+                    {
+                        list.Add((T) entity);
 
-                    entity.ChangeCacheState(EEntityCacheState.None);
+                        entity.ChangeCacheState(EEntityCacheState.None);
+                    }
                 }
             }
             else if (entity.CacheState == EEntityCacheState.Deleted)

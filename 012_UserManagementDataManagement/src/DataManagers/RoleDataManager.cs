@@ -62,7 +62,11 @@ namespace UserManagement.DataManagement.DataManagers
                 throw new CreateException(e.Message,e);
             }
 
-            var role = _unitOfWorkFactory.CreateUnitOfWork(false).RoleRepository.Get(roleName);
+            Role role;
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork(false))
+            {
+                role = uow.RoleRepository.Get(roleName);
+            }
             _cache.Update(role);
 
             return role;

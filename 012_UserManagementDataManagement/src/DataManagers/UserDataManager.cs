@@ -51,7 +51,10 @@ namespace UserManagement.DataManagement.DataManagers {
       }
       // The membership provider has just stored the user, so the repository is expected to find it
       // by name; a new Membership entity is attached before caching.
-      var user = _unitOfWorkFactory.CreateUnitOfWork(false).UserRepository.Get(userName);
+      User user;
+      using (var uow = _unitOfWorkFactory.CreateUnitOfWork(false)) {
+        user = uow.UserRepository.Get(userName);
+      }
       user.Membership = EntityFactory.Create<Authentication.Data.DomainObjects.Membership>();
       _cache.Update(user);
       return user;
