@@ -221,7 +221,7 @@ namespace UserManagement.Logic
                     CheckEmailIsUnique(UserName, Email);
                 }
                 // An empty UserId marks an unsaved user. Creation takes the current password, so
-                // _passwordChanged is ignored on this path.
+                // _passwordChanged is only cleared on this path.
                 if (User.UserId == Guid.Empty)
                 {
                     var createdUser = FormAuthenticationOnly
@@ -234,12 +234,12 @@ namespace UserManagement.Logic
                 }
                 else if (_passwordChanged)
                     _userDataManager.ChangePassword(UserName, Password);
+                _passwordChanged = false;
 
-                // _emailChanged and _passwordChanged are never cleared, so every later Save
-                // repeats the uniqueness check, ChangeEmail and ChangePassword.
                 if (_emailChanged)
                 {
                     ChangeEmail(UserName, Email);
+                    _emailChanged = false;
                 }
 
                 if (_rolesChanged)

@@ -74,7 +74,9 @@ namespace Security.Tests.UserStore
                 Assert.Equal("alice", logic.GetUserByEmail("alice@example.net").UserName);
                 Assert.False(alice.ValidateUser("secret#1"));
                 Assert.True(alice.ValidateUser("newer#pass"));
-                Assert.True(alice.ValidateUser(alice.ResetPassword()));
+                var reset = alice.ResetPassword();
+                alice.Save();
+                Assert.True(alice.ValidateUser(reset));
 
                 Assert.Throws<DeleteException>(() => logic.GetRole("Operators").Delete());
                 alice.Delete();
