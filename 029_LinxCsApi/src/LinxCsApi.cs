@@ -4189,9 +4189,8 @@ namespace LinxCsApi
 
             public override int GetHashCode()
             {
-                // The hash comes from the default struct hashing, not from the fields compared in
-                // Equals.
-                return base.GetHashCode();
+                // The hash comes from the fields compared in Equals, not from the array reference.
+                return BitConverter.ToInt32(pIpAddress_U8, 0) ^ IpPort_U16;
             }
         }
 
@@ -4277,7 +4276,12 @@ namespace LinxCsApi
 
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                int hash = (int)IdType_E ^ (int)NumMachine_U32;
+                for (int index = 0; index < IdSize_U32; index++)
+                {
+                    hash = hash * 31 + pId_U8[index];
+                }
+                return hash;
             }
         }
 
@@ -4380,7 +4384,8 @@ namespace LinxCsApi
 
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                // UserArg_U64 is left out, as in Equals.
+                return (Year_U16 << 16 | Month_U8 << 8 | Day_U8) ^ (Hour_U8 << 24 | Minute_U8 << 16 | Second_U8 << 8 | Frame_U8);
             }
 
             int IComparable.CompareTo(object _Object_O)
@@ -4997,7 +5002,7 @@ namespace LinxCsApi
 
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                return (int)SerialNumber_U32 ^ (int)NumMachineLocal_U32;
             }
         }
 
@@ -5056,7 +5061,7 @@ namespace LinxCsApi
 
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                return (int)Protocol_E ^ (int)PortFlag_U32 ^ (int)UserPlay_U32 ^ (int)UserRec_U32;
             }
         }
 
@@ -5316,7 +5321,7 @@ namespace LinxCsApi
 
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                return ServerInfo_X.GetHashCode();
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Xunit;
 using Api = LinxCsApi.LinxCsApi;
 
@@ -18,6 +19,9 @@ namespace Security.Tests.VideoServers
             Api.LINX_SetIpAddress(127, 0, 0, 55, 9000, ref address);
             Api.LINX_IpAdressToString(ref address, out text);
             Assert.Equal("127.0.0.55:9000", text);
+            var same = new Api.LINX_IPADDRESS(0);
+            Api.LINX_SetIpAddress(127, 0, 0, 55, 9000, ref same);
+            Assert.Contains(same, new HashSet<Api.LINX_IPADDRESS> { address });
 
             Assert.Equal(Api.BOFERR_INVALID_PARAM, Api.LINX_SetIdLsm(0, 1, 2, ref id));
         }
