@@ -4157,8 +4157,8 @@ namespace LinxCsApi
             int IComparable.CompareTo(object _Object_O)
             {
                 LINX_IPADDRESS other = (LINX_IPADDRESS)_Object_O;
-                uint thisValue = BitConverter.ToUInt32(pIpAddress_U8, 0);
-                uint otherValue = BitConverter.ToUInt32(other.pIpAddress_U8, 0);
+                uint thisValue = (uint)System.Net.IPAddress.NetworkToHostOrder(BitConverter.ToInt32(pIpAddress_U8, 0));
+                uint otherValue = (uint)System.Net.IPAddress.NetworkToHostOrder(BitConverter.ToInt32(other.pIpAddress_U8, 0));
 
                 if (thisValue == otherValue)
                 {
