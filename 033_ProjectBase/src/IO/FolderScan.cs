@@ -135,7 +135,9 @@ namespace ProjectBase.IO
       {
         if (e.Error != null)
         {
+          // Result throws when the worker failed, so the error is logged alone.
           logger.LogError("Error on scan : " + shareFolderAccess.SharePath + " : " + e.Error);
+          return;
         }
         var nbRunning = CountThreadsBusy();
         var result = e.Result as FileSystemInfo;
@@ -294,7 +296,8 @@ namespace ProjectBase.IO
         files = shareFolderAccess.Directory.GetFiles();
 
         files = from d in files.SelectMany(c => filesToFind, (c, p) => new {c, p}) where d.c.Name == d.p.Name select d.c;
-        files = files.ToArray();
+        lock (filesToFind.SyncRoot)
+          files = files.ToArray();
       }
 
       return excludedPatterns == null ? files : files.Where(f => !IsFileExcluded(f.Name));
