@@ -21,8 +21,8 @@ namespace ProjectBase.WMIEvent
         private Timer failoverTimer;
 
         /// <summary>
-        /// Set once a manual or automatic failover state is seen. Cleared only after a failover
-        /// notification has been raised.
+        /// Set once a manual or automatic failover state is seen. Cleared only when the failover
+        /// timer elapses, after its notification (if anyone subscribed) has been raised.
         /// </summary>
         private bool failingOver;
 
@@ -109,18 +109,18 @@ namespace ProjectBase.WMIEvent
         /// <param name="state">The event, if any to dispatch when the failover is done.</param>
         protected void TimerElapsed(object state)
         {
-            // These flags are read outside the lock. TriggerFailover clears them, so a late
-            // callback after a notification does nothing.
-            if (!failingOver || !failoverPending)
-            {
-                return;
-            }
-            var evt = (MirrorEvent)state;
             // The same lock is taken again inside TriggerFailover, which is allowed because
             // Monitor locks are reentrant. Handlers run while this lock is held and block WMI
             // event processing.
             lock (eventSynchronization)
             {
+                // The flags are read under the lock. TriggerFailover clears them and a second
+                // failover state cancels the timer, so a late callback after either does nothing.
+                if (!failingOver || !failoverPending)
+                {
+                    return;
+                }
+                var evt = (MirrorEvent)state;
                 // The timer carries the event that armed it. A timer armed by PrincipalExposed or
                 // a synchronized principal state therefore reports an automatic failover.
                 if (evt.State == MirrorState.ManualFailover)
@@ -303,6 +303,7 @@ namespace ProjectBase.WMIEvent
             if (failoverTimer != null)
             {
                 failoverTimer.Dispose();
+                failoverPending = false;
             }
             StopWMIMonitors();
         }
@@ -343,15 +344,14 @@ namespace ProjectBase.WMIEvent
         /// <param name="ev">The data about the mirror event.</param>
         void TriggerFailover(EventHandler<MirrorEventArgs> failover, MirrorEvent ev)
         {
-            // With no subscriber, this returns before the stack and the flags are reset.
-            if (failover == null)
+            // With no subscriber, nothing is raised, but the stack and the flags are still reset.
+            if (failover != null)
             {
-                return;
+                //single node monitor, no failover is really occuring.
+                var serverInfo = new ServerInformation(ev.ServerName, ev.Instance, null);
+                var ea = new MirrorEventArgs(serverInfo, serverInfo, ev);
+                failover(this, ea);
             }
-            //single node monitor, no failover is really occuring.
-            var serverInfo = new ServerInformation(ev.ServerName, ev.Instance, null);
-            var ea = new MirrorEventArgs(serverInfo, serverInfo, ev);
-            failover(this, ea);
             lock (eventSynchronization)
             {
                 // The reset happens only after the handlers return. A handler that throws leaves
