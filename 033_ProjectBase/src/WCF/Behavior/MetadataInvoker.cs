@@ -141,12 +141,13 @@ namespace ProjectBase.WCF.Behavior
 
             UpdateNodes(imports);
 
-            // Ordered by namespace value, so the WSDL prefix comes first and the SOAP prefix
-            // second.
+            // One prefix per namespace, ordered by namespace value, so the WSDL prefix comes first
+            // and the SOAP prefix second.
             var wsdlPrefixs = from a in xDoc.Descendants().Attributes()
                               where (a.IsNamespaceDeclaration && (a.Value == "http://schemas.xmlsoap.org/wsdl/soap/" || a.Value == "http://schemas.xmlsoap.org/wsdl/"))
-                              orderby a.Value
-                              select a.Name.LocalName;
+                              group a.Name.LocalName by a.Value into g
+                              orderby g.Key
+                              select g.First();
 
             XmlNamespaceManager manager = new XmlNamespaceManager(xDocument.NameTable);
 
