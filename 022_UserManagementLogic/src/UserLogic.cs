@@ -221,7 +221,7 @@ namespace UserManagement.Logic
                     CheckEmailIsUnique(UserName, Email);
                 }
                 // An empty UserId marks an unsaved user. Creation takes the current password, so
-                // _passwordChanged is only cleared on this path.
+                // _passwordChanged is not applied on this path; both paths clear it.
                 if (User.UserId == Guid.Empty)
                 {
                     var createdUser = FormAuthenticationOnly
