@@ -116,28 +116,28 @@ namespace ProjectBase.WCF.Behavior
             // tag searches below then look for unprefixed "include" and "import".
             string xsdPrefix = namespaces.FirstOrDefault(s => s.Value == XNamespace.Get("http://www.w3.org/2001/XMLSchema")).Key;
 
-            XmlDocument xDocument = new XmlDocument();
+            XmlDocument xmlDocument = new XmlDocument();
             // Null resolver keeps LoadXml from fetching external resources named in the document.
-            xDocument.XmlResolver = null;
-            xDocument.LoadXml(src);
+            xmlDocument.XmlResolver = null;
+            xmlDocument.LoadXml(src);
             XmlProcessingInstruction processingInstruction =
-                xDocument.SelectSingleNode("processing-instruction('xml-stylesheet')") as XmlProcessingInstruction;
+                xmlDocument.SelectSingleNode("processing-instruction('xml-stylesheet')") as XmlProcessingInstruction;
 
             if (processingInstruction != null)
             {
-                XmlNode sNode = processingInstruction.ParentNode;
+                XmlNode parentNode = processingInstruction.ParentNode;
                 // The stylesheet instruction is dropped so clients get plain XML instead of a
                 // rendered view.
-                sNode.RemoveChild(processingInstruction);
+                parentNode.RemoveChild(processingInstruction);
             }
 
             // A schema in the default namespace has unprefixed tags.
             string tagPrefix = string.IsNullOrEmpty(xsdPrefix) ? string.Empty : xsdPrefix + ":";
-            XmlNodeList includes = xDocument.GetElementsByTagName(tagPrefix + "include");
+            XmlNodeList includes = xmlDocument.GetElementsByTagName(tagPrefix + "include");
 
             UpdateNodes(includes);
 
-            XmlNodeList imports = xDocument.GetElementsByTagName(tagPrefix + "import");
+            XmlNodeList imports = xmlDocument.GetElementsByTagName(tagPrefix + "import");
 
             UpdateNodes(imports);
 
@@ -149,7 +149,7 @@ namespace ProjectBase.WCF.Behavior
                               orderby g.Key
                               select g.First();
 
-            XmlNamespaceManager manager = new XmlNamespaceManager(xDocument.NameTable);
+            XmlNamespaceManager manager = new XmlNamespaceManager(xmlDocument.NameTable);
 
             // Only with both prefixes present is the service address rewritten.
             if (wsdlPrefixs.Count() > 1)
@@ -162,7 +162,7 @@ namespace ProjectBase.WCF.Behavior
                     wsdlPrefixs.ElementAt(0),
                     wsdlPrefixs.ElementAt(1));
 
-                XmlAttribute xAttribute = xDocument.SelectSingleNode(expression, manager) as XmlAttribute;
+                XmlAttribute xAttribute = xmlDocument.SelectSingleNode(expression, manager) as XmlAttribute;
 
                 if (xAttribute != null)
                 {
@@ -174,7 +174,7 @@ namespace ProjectBase.WCF.Behavior
                 }
             }
 
-            return xDocument.InnerXml;
+            return xmlDocument.InnerXml;
         }
 
         /// <summary>
