@@ -66,11 +66,11 @@ namespace ProjectBase.Data.Extension
                 return type;
             }
 
-            Type[] t = type.FindInterfaces((m, o) => IsIEnumerable(m), null);
+            Type[] interfaces = type.FindInterfaces((m, o) => IsIEnumerable(m), null);
 
-            if (t.Length > 0)
+            if (interfaces.Length > 0)
             {
-                return t[0];
+                return interfaces[0];
             }
 
             return null;
@@ -145,22 +145,22 @@ namespace ProjectBase.Data.Extension
             
             if (predicate != null)
             {
-                var funcType = predicate as LambdaExpression;
+                var lambda = predicate as LambdaExpression;
                 
-                if (funcType != null)
+                if (lambda != null)
                 {
                     // A lambda returning a sequence is given the signature Func<element,
                     // sequence>, as a child selector like the one Flatten takes.
-                    var lambdaRtType = GetIEnumerableImpl(funcType.ReturnType);
+                    var lambdaRtType = GetIEnumerableImpl(lambda.ReturnType);
                     if (lambdaRtType != null)
                     {
-                        var genericFuncType = typeof(Func<,>).MakeGenericType(elementType, funcType.ReturnType);
+                        var genericFuncType = typeof(Func<,>).MakeGenericType(elementType, lambda.ReturnType);
                         types.Add(genericFuncType);
                     }
                     
                     // A bool-returning lambda is treated as a predicate, Func<element, bool>. A
                     // lambda returning any other type adds no argument type.
-                    if (funcType.ReturnType == typeof(Boolean))
+                    if (lambda.ReturnType == typeof(Boolean))
                     {
                         var genericFuncType = typeof(Func<,>).MakeGenericType(elementType, typeof(Boolean));
                         types.Add(genericFuncType);
