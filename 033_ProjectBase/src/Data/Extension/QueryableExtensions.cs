@@ -124,12 +124,10 @@ namespace ProjectBase.Data.Extension
             /* create a helper object that we can call, since this method doesn't know the 
              * sort field type statically. */
             var builderTypes = new[] { typeof(TElement), valueType };
-            var u = typeof(OrderbyBuilder<,>).MakeGenericType(builderTypes);
+            var builderType = typeof(OrderbyBuilder<,>).MakeGenericType(builderTypes);
             // The cast succeeds because every OrderbyBuilder<TElement, X> implements
             // IOrderbyBuilder<TElement>.
-            var helper = (IOrderbyBuilder<TElement>)System.Activator.CreateInstance(u);
-
-            return helper;
+            return (IOrderbyBuilder<TElement>)System.Activator.CreateInstance(builderType);
         }
 
         private static IOrderbyBuilder<TElement> CreateOrderbyBuilder<TElement, TValue>(Expression<System.Func<TElement, TValue>> keySel)
@@ -140,10 +138,8 @@ namespace ProjectBase.Data.Extension
             /* create a helper object that we can call, since this method doesn't know the 
              * sort field type statically. */
             var builderTypes = new[] { typeof(TElement), valueType };
-            var u = typeof(OrderbyBuilder<,>).MakeGenericType(builderTypes);
-            var helper = (IOrderbyBuilder<TElement>)System.Activator.CreateInstance(u);
-
-            return helper;
+            var builderType = typeof(OrderbyBuilder<,>).MakeGenericType(builderTypes);
+            return (IOrderbyBuilder<TElement>)System.Activator.CreateInstance(builderType);
         }
     }
 
