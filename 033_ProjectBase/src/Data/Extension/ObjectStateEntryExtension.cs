@@ -13,21 +13,18 @@ namespace ProjectBase.Data.Extension
         /// </summary>
         public static IEnumerable<ObjectStateEntry> GetObjectStateEntries(this ObjectStateManager osm)
         {
-          var values = osm.GetObjectStateEntries(EntityState.Added | EntityState.Deleted | EntityState.Modified | EntityState.Unchanged).Select(entry => entry);
-          return values;
+          return osm.GetObjectStateEntries(EntityState.Added | EntityState.Deleted | EntityState.Modified | EntityState.Unchanged).Select(entry => entry);
         }
 
         public static IEnumerable<ObjectStateEntry> GetObjectStateEntries<TEntity>(this ObjectStateManager osm)
         {
           // Filters on the runtime type, so entries for subclasses of TEntity are included too.
-          var values = osm.GetObjectStateEntries().Where(entry => entry.Entity is TEntity);
-          return values;
+          return osm.GetObjectStateEntries().Where(entry => entry.Entity is TEntity);
         }
 
         public static IEnumerable<ObjectStateEntry> GetObjectStateEntries<TEntity>(this ObjectStateManager osm, EntityState state)
         {
-          var values = osm.GetObjectStateEntries(state).Where(entry => entry.Entity is TEntity);
-          return values;
+          return osm.GetObjectStateEntries(state).Where(entry => entry.Entity is TEntity);
         }       
     }
 }
