@@ -267,9 +267,7 @@ namespace ProjectBase.IO
 
     private IEnumerable<FileSystemInfo> SelectDirectories()
     {
-      IEnumerable<FileSystemInfo> allDirs = shareFolderAccess.Directory.GetDirectories();
-
-      return allDirs;
+      return shareFolderAccess.Directory.GetDirectories();
     }
 
     private IEnumerable<FileSystemInfo> SelectFilesInDirectory()
@@ -491,9 +489,9 @@ namespace ProjectBase.IO
       }
     }
 
-    private void AddFileToInTreatment(FileSystemInfo fullName)
+    private void AddFileToInTreatment(FileSystemInfo file)
     {
-      filesInTreatment.Add(fullName);
+      filesInTreatment.Add(file);
     }
 
     private void RemoveFile(SynchronizedCollection<FileSystemInfo> list, FileSystemInfo file)
