@@ -277,10 +277,8 @@ namespace ProjectBase.WMIEvent
             }
 
             //The UTC offset part of the string is not taken into account.
-            DateTime dtInitial = new DateTime(year, month, day, hour, minute, second, millisec);
-
             // The result has DateTimeKind.Unspecified and no offset correction.
-            return dtInitial;
+            return new DateTime(year, month, day, hour, minute, second, millisec);
         }
     }
 }
