@@ -38,7 +38,7 @@ namespace Advise.AssociationTool.Common
 
             ProjectBase.Tools.Logging.FileConfiguration config;
             ProjectBase.Tools.Logging.FileConfiguration errorConfig;
-            ProjectBase.Tools.Logging.Logger l;
+            ProjectBase.Tools.Logging.Logger newLogger;
 
             config = ConfigurationManager.GetSection("LoggingConfiguration/Custom/DebugFileConfiguration") as ProjectBase.Tools.Logging.FileConfiguration;
             errorConfig = ConfigurationManager.GetSection("LoggingConfiguration/Custom/ErrorFileConfiguration") as ProjectBase.Tools.Logging.FileConfiguration;
@@ -57,25 +57,25 @@ namespace Advise.AssociationTool.Common
             // non-empty path; otherwise logging continues without that file.
             if(config != null && config.Enabled && !string.IsNullOrEmpty(config.GetPath()))
             {
-                l = new ProjectBase.Tools.Logging.FileLogger(config.GetPath(), config.MaxSize);
-                l.SeverityThreshold = config.Severity;
-                l.Formatter.FormatString = config.DateFormatString;
-                Logger.AddLogger(config.Name, l);
+                newLogger = new ProjectBase.Tools.Logging.FileLogger(config.GetPath(), config.MaxSize);
+                newLogger.SeverityThreshold = config.Severity;
+                newLogger.Formatter.FormatString = config.DateFormatString;
+                Logger.AddLogger(config.Name, newLogger);
             }
 
             if(errorConfig != null && errorConfig.Enabled && !string.IsNullOrEmpty(errorConfig.GetPath()))
             {
-                l = new ProjectBase.Tools.Logging.FileLogger(errorConfig.GetPath(), errorConfig.MaxSize);
-                l.SeverityThreshold = errorConfig.Severity;
-                l.Formatter.FormatString = errorConfig.DateFormatString;
-                Logger.AddLogger(errorConfig.Name, l);
+                newLogger = new ProjectBase.Tools.Logging.FileLogger(errorConfig.GetPath(), errorConfig.MaxSize);
+                newLogger.SeverityThreshold = errorConfig.Severity;
+                newLogger.Formatter.FormatString = errorConfig.DateFormatString;
+                Logger.AddLogger(errorConfig.Name, newLogger);
             }
 
             // The debugger output logger is always added at DEBUG, whatever the configuration
             // holds.
-            l = new ProjectBase.Tools.Logging.DebugLogger();
-            l.SeverityThreshold = ProjectBase.Tools.Logging.LogSeverity.DEBUG;
-            Logger.AddLogger("DebugLogger", l);
+            newLogger = new ProjectBase.Tools.Logging.DebugLogger();
+            newLogger.SeverityThreshold = ProjectBase.Tools.Logging.LogSeverity.DEBUG;
+            Logger.AddLogger("DebugLogger", newLogger);
         }
     }
 }
