@@ -27,7 +27,7 @@ namespace Advise.Logic.XServer
 			if (string.IsNullOrEmpty(server.GigaAddress1))
 			{
 				if (xServer == null)
-					throw new ResolvingGigaAddressException((string)null);
+					throw new ResolvingGigaAddressException(null);
 			}
 
 			if (string.IsNullOrEmpty(server.GigaAddress1))
@@ -48,7 +48,7 @@ namespace Advise.Logic.XServer
 					{
 						var clip = xmlSourceMedia as IXmlSourceClip;
 						if (clip.Server == null)
-							throw new ResolvingGigaAddressException((string)null);
+							throw new ResolvingGigaAddressException(null);
 
 						SetGigAddressesIfNeeded(clip.Server);
 					}
@@ -61,7 +61,7 @@ namespace Advise.Logic.XServer
 				{
 					var clipTarget = (IXmlTargetClip)target;
 					if (clipTarget.Server == null)
-						throw new ResolvingGigaAddressException((string)null);
+						throw new ResolvingGigaAddressException(null);
 
 					SetGigAddressesIfNeeded(clipTarget.Server);
 				}
