@@ -277,8 +277,7 @@ namespace Advise.Logic.XServer
                 }
             }
 
-            var message1 = string.Format("Reserved XServer connections for job '{0}' has been successfully released.", jobId);
-            LoggerHelper.Logger.LogDebug(message1);
+            LoggerHelper.Logger.LogDebug(string.Format("Reserved XServer connections for job '{0}' has been successfully released.", jobId));
         }
 
         /// <summary>
