@@ -717,10 +717,7 @@ namespace Advise.User.Common
             {
                 if (existingRights == null)
                 {
-                    var right = expectedRight;
-                    // Copies the loop variable into a local so the lambda captures this
-                    // iteration's pair. The same applies to right1 below.
-                    ExecuteOnServerInternal(s => s.AddOrUpdateRoleRightOnObjectType(role.ToString(CultureInfo.InvariantCulture), right.Key, right.Value));
+                    ExecuteOnServerInternal(s => s.AddOrUpdateRoleRightOnObjectType(role.ToString(CultureInfo.InvariantCulture), expectedRight.Key, expectedRight.Value));
                 }
                 else
                 {
@@ -730,8 +727,7 @@ namespace Advise.User.Common
                     if (right != null && CompareRightDetails(right.Details, expectedRight.Value))
                         continue;
 
-                    var right1 = expectedRight;
-                    ExecuteOnServerInternal(s => s.AddOrUpdateRoleRightOnObjectType(role.ToString(CultureInfo.InvariantCulture), right1.Key,right1.Value));
+                    ExecuteOnServerInternal(s => s.AddOrUpdateRoleRightOnObjectType(role.ToString(CultureInfo.InvariantCulture), expectedRight.Key,expectedRight.Value));
                 }
             }
         }
