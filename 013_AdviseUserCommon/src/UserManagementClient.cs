@@ -737,12 +737,12 @@ namespace Advise.User.Common
         /// must match some expected detail. For example, [Read, Write] matches [Write, Read], but
         /// [Read] does not match [Read, Write].
         /// </summary>
-        private bool CompareRightDetails(RightDetailResponse[] rd1, RightDetail[] rd2)
+        private bool CompareRightDetails(RightDetailResponse[] existingDetails, RightDetail[] expectedDetails)
         {
-            if (rd1.Length != rd2.Length)
+            if (existingDetails.Length != expectedDetails.Length)
                 return false;
 
-            return rd1.All(rightDetail => rd2.Any(r => CompareRightDetails(rightDetail, r)));
+            return existingDetails.All(rightDetail => expectedDetails.Any(r => CompareRightDetails(rightDetail, r)));
         }
 
         /// <summary>
@@ -750,21 +750,21 @@ namespace Advise.User.Common
         /// enum name, so "Read" equals EOperation.Read only when the spelling is identical. A
         /// response with a null Operation never matches.
         /// </summary>
-        private bool CompareRightDetails(RightDetailResponse rd1, RightDetail rd2)
+        private bool CompareRightDetails(RightDetailResponse existingDetail, RightDetail expectedDetail)
         {
-            if(rd1.ObjectScope == null && rd2.ObjectScope != null)
+            if(existingDetail.ObjectScope == null && expectedDetail.ObjectScope != null)
                 return false;
 
-            if (rd1.ObjectScope != null && rd2.ObjectScope == null)
+            if (existingDetail.ObjectScope != null && expectedDetail.ObjectScope == null)
                 return false;
 
-            if (rd1.Operation == null)
+            if (existingDetail.Operation == null)
                 return false;
 
-            if (rd1.ObjectScope == null && rd2.ObjectScope == null && rd1.Operation == rd2.Operation.ToString())
+            if (existingDetail.ObjectScope == null && expectedDetail.ObjectScope == null && existingDetail.Operation == expectedDetail.Operation.ToString())
                 return true;
 
-            return rd1.ObjectScope == rd2.ObjectScope.ToString() && rd1.Operation == rd2.Operation.ToString();
+            return existingDetail.ObjectScope == expectedDetail.ObjectScope.ToString() && existingDetail.Operation == expectedDetail.Operation.ToString();
         }
 
         /// <summary>
