@@ -72,8 +72,7 @@ namespace UserManagement.Logic
             {
                 // The replacement entity comes from the data manager, not from the local one, so
                 // rights already on the discarded entity are not carried over.
-                var r = this._roleDataManager.Create(this.RoleName);
-                this.Role = r;
+                this.Role = this._roleDataManager.Create(this.RoleName);
             }
 
             if (this._rightsChanged)
