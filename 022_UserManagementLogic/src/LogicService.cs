@@ -102,13 +102,13 @@ namespace UserManagement.Logic
         /// </summary>
         public IEnumerable<string> GetGroupsByObject(string objectType, string objectId)
         {
-            var groups = _manager.RightDataManager
+            var groupRights = _manager.RightDataManager
                 .GetAll()
                 .Where(right => right.ObjectType == objectType && right.ObjectId == objectId && right.RightsAssignable is Group);
 
             // Returns the right's Name, not a group object, and is evaluated lazily on every
             // enumeration.
-            return groups.Select(s => s.Name);
+            return groupRights.Select(s => s.Name);
         }
 
 
