@@ -271,9 +271,7 @@ namespace Advise.JobNotification
         public DateTime CTimeToDate(long CTime)
         {
             TimeSpan timeSpanCtime = TimeSpan.FromTicks(CTime * 10000000);
-            DateTime result = new DateTime(1970, 1, 1).Add(timeSpanCtime);
-
-            return result;
+            return new DateTime(1970, 1, 1).Add(timeSpanCtime);
         }
 
         public override string ToString()
