@@ -86,8 +86,7 @@ namespace Advise.Jobs.InternalClient
         {
             // A cached entry whose token is null counts as not cached, because only the token is
             // tested here.
-            var token = GetToken(username, password);
-            return token != null;
+            return GetToken(username, password) != null;
         }
 
         /// <summary>
