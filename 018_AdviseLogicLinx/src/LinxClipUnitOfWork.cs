@@ -63,7 +63,7 @@ namespace Advise.Logic.Linx
                 return new ClipServiceException
                 {
                     Code = e.Code,
-                    LinxErrorCode = (EErrorCode)(int)e.Code,
+                    LinxErrorCode = (EErrorCode)e.Code,
                     Error = e.Error,
                     MethodName = e.MethodName
                 };
