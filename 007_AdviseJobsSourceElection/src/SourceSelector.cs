@@ -88,19 +88,19 @@ namespace Advise.Jobs.SourceElection {
             }
 
             foreach (var source in sourceList) {
-                var sourceMatrix2 = (SourceMatrixBuilder.Source)source;
+                var entry = (SourceMatrixBuilder.Source)source;
 
                 // The matrix is already sorted, so the first active or automatic entry ends the
                 // search.
-                if (sourceMatrix2.StorageType == EIXmlStorageTypeItem.Active || sourceMatrix2.StorageType == EIXmlStorageTypeItem.Automatic) {
-                    return sourceMatrix2;
+                if (entry.StorageType == EIXmlStorageTypeItem.Active || entry.StorageType == EIXmlStorageTypeItem.Automatic) {
+                    return entry;
                 }
 
-                if (sourceMatrix2.StorageType == EIXmlStorageTypeItem.Archive) {
-                    var clipSource = (IXmlSourceClip)_matrixBuilder.JobSource.Medias.ElementAt(sourceMatrix2.Index);
+                if (entry.StorageType == EIXmlStorageTypeItem.Archive) {
+                    var clipSource = (IXmlSourceClip)_matrixBuilder.JobSource.Medias.ElementAt(entry.Index);
                     // An archive entry with no essence or resolution filter needs no server check.
-                    if (sourceMatrix2.Essence is null && sourceMatrix2.Resolution is null) {
-                        return sourceMatrix2;
+                    if (entry.Essence is null && entry.Resolution is null) {
+                        return entry;
                     }
 
                     // Server and clip information are fetched once per run of entries with the
@@ -124,7 +124,7 @@ namespace Advise.Jobs.SourceElection {
                                 LoggerKeys.Logger.LogDebug(
                                     string.Format("UpdateSourceMatrixForDegradedMode because server is disconnected or version lower than 12. " +
                                                   "Version: {0}, State: '{1}'", ms.MulticamVersion.Major, ms.State));
-                                return UpdateSourceMatrixForDegradedMode(sourceMatrix2);
+                                return UpdateSourceMatrixForDegradedMode(entry);
                             }
 
                             clipInfo = _clipInfoService.GetClipInfo(clipSource.Id.Value,
@@ -143,21 +143,21 @@ namespace Advise.Jobs.SourceElection {
                         catch (Exception e) {
                             // SelectSourceFromException always returns a non-null source, so any
                             // lookup error ends selection in degraded mode.
-                            var selectedSource = this.SelectSourceFromException(sourceMatrix2, clipSource, e);
+                            var selectedSource = this.SelectSourceFromException(entry, clipSource, e);
                             if (selectedSource != null) {
                                 return selectedSource;
                             }
                         }
                     }
 
-                    if (SourceMatch(clipInfo, sourceMatrix2)) {
+                    if (SourceMatch(clipInfo, entry)) {
                         // Long GOP slow-motion clips are returned as I-frame instead.
-                        if (IsLonGopAndSlowMo(clipInfo, sourceMatrix2)) {
+                        if (IsLonGopAndSlowMo(clipInfo, entry)) {
                             LoggerKeys.Logger.LogDebug("UpdateSourceMatrixForDegradedMode because clip is slowmo");
-                            return UpdateSourceMatrixForDegradedMode(sourceMatrix2);
+                            return UpdateSourceMatrixForDegradedMode(entry);
                         }
 
-                        return sourceMatrix2;
+                        return entry;
                     }
                 }
             }
