@@ -450,7 +450,7 @@ namespace Workflow.Hosting
 
                     if (retry)
                     {
-                        await Task.Delay(TimeSpan.FromSeconds(10), cancellationToken);
+                        await Task.Delay(delay, cancellationToken);
                     }
                 }
                 while (retry);
