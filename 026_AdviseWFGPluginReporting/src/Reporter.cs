@@ -117,7 +117,7 @@ namespace Advise.WFG.Plugin.Reporting
             var genericconfig = new GenericConfiguration(string.Empty, new ViewToDictionaryAdapter(info));
 
             // This entry is always added first, before any job value.
-            entries.Add("notification_type",3);
+            entries.Add("notification_type",(int)ENotificationType.JobNotification);
             // The job Id becomes the notification key; when the Id is absent the key is null and
             // the sender replaces it with an empty string.
             var key =SetEntries(genericconfig, EJobInfoKeys.Id, EJobKey.jobid_advise, entries);
