@@ -135,12 +135,8 @@ namespace Advise.WFG.ListeningModule.Impl
         /// </summary>
         private IDisposableAdvISEJobService GetAdvIseJobService()
         {
-            var service =
-                _advIseJobServiceFactory.CreateClientAndAuthenticateIfNeeded(_xsquareServiceUri, _token, _username, _password,
-                    out _token);
-
-
-            return service;
+            return _advIseJobServiceFactory.CreateClientAndAuthenticateIfNeeded(_xsquareServiceUri, _token, _username, _password,
+                out _token);
         }
 
         /// <summary>
@@ -370,7 +366,7 @@ namespace Advise.WFG.ListeningModule.Impl
                 }
             }
 
-            var task = Task<bool>.Factory.StartNew(() =>
+            return Task<bool>.Factory.StartNew(() =>
             {
                 var result = false;
                 try
@@ -406,7 +402,6 @@ namespace Advise.WFG.ListeningModule.Impl
                 _logger.LogDebugFormat("End trigger callback for job id {0} [result:{1}]", info.AdviseJobId, result);
                 return result;
             }, _cts.Token);
-            return task;
         }
 
 
