@@ -104,9 +104,9 @@ namespace UserManagement.DataManagement.DataManagers
             // database or none is.
             using (var uow = _unitOfWorkFactory.CreateUnitOfWork(true))
             {
-                foreach (var type in rights)
+                foreach (var right in rights)
                 {
-                    uow.RightRepository.Delete(type);
+                    uow.RightRepository.Delete(right);
                 }
                 uow.Commit();
             }
