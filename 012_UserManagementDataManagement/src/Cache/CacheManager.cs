@@ -209,9 +209,7 @@ namespace UserManagement.DataManagement.Cache
 
             // Without a key the item is found by type alone; with a key the key name selects it.
             ICacheItem<T> item = (key == null) ? itemList.Get<T>() : itemList.Get<T>(key.Value.ToString());
-            var returnVal = item.GetFromCache() as SynchronizedCollection<T>;
-
-            return returnVal;
+            return item.GetFromCache() as SynchronizedCollection<T>;
         }
 
         #endregion CachIntern
