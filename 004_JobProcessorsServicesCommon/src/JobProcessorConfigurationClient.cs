@@ -339,9 +339,9 @@ namespace JobProcessors.Services.Common
             }
             builder.Host = ipAddress.ToString();
             uri = builder.Uri;
-            string message2 = string.Format(System.Globalization.CultureInfo.InvariantCulture,
+            string generatedUriMessage = string.Format(System.Globalization.CultureInfo.InvariantCulture,
                 "JobProcessorConfigurationClient: Generated Uri based on IP for processor {0} on machine {1}: {2}.", processor.IApplicationId, processor.ComputerName, uri);
-            LoggerHelper.Logger.LogDebug(message2);
+            LoggerHelper.Logger.LogDebug(generatedUriMessage);
             return true;                  
         }
 
