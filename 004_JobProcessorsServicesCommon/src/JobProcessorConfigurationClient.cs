@@ -365,8 +365,7 @@ namespace JobProcessors.Services.Common
 
             EndpointAddress address = new EndpointAddress(endpoint);
 
-            ChannelFactory<T> channelFactory = new ChannelFactory<T>(binding, address);
-            return channelFactory;
+            return new ChannelFactory<T>(binding, address);
         }
 
         #endregion
