@@ -53,9 +53,9 @@ namespace JobProcessors.Services.Common
             // The cast throws when the entry is not an XmlConfigLogEntry of T; XmlConfigLogger
             // only creates that type.
             XmlConfigLogEntry<T> logEntry = (XmlConfigLogEntry<T>)aLogEntry;
-            string jobAsString = rtSer.Serialize(logEntry.Config, true);
+            string configAsString = rtSer.Serialize(logEntry.Config, true);
             // A leading newline puts the XML below the standard entry header.
-            aLogEntry.Message = Environment.NewLine + jobAsString;
+            aLogEntry.Message = Environment.NewLine + configAsString;
             return base.AsString(aLogEntry);
         }
 
