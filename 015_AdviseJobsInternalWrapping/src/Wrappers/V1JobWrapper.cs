@@ -58,8 +58,7 @@ namespace Advise.Jobs.Internal.Wrapping.Wrappers
 
         public static explicit operator V1JobWrapper(TORBETOR_XFile_JobType j)
         {
-            V1JobWrapper w = V1JobWrapper.CreateWrapper(j);
-            return w;
+            return V1JobWrapper.CreateWrapper(j);
         }
 
         /// <summary>
