@@ -56,7 +56,7 @@ namespace Advise.Jobs.Internal.Wrapping.Wrappers
             {
                 throw new System.Exception("Cannot update job with " + job.GetType());
             }
-		    inner.Job_Train_Out_DTC = (DTC)w.JobTrainOutDTC;
+		    inner.Job_Train_Out_DTC = w.JobTrainOutDTC;
 		    inner.Job_Train_Out_TC = w.JobTrainOutTC;
 		}
 
