@@ -26,7 +26,7 @@ namespace Advise.Jobs.Internal.Wrapping.Convertion
 		{
 			try
 			{
-				return _jobWrapperFactory.Create(converter.CreateV2JobFromV1Job((TORBETOR_XFile_JobType)v1Job), null);
+				return _jobWrapperFactory.Create(converter.CreateV2JobFromV1Job(v1Job), null);
 			}
 			catch (V1ToV2Exception e)
 			{
