@@ -339,9 +339,9 @@ namespace JobProcessors.Services.Common
             }
             builder.Host = ipAddress.ToString();
             uri = builder.Uri;
-            string message2 = string.Format(System.Globalization.CultureInfo.InvariantCulture,
+            string generatedUriMessage = string.Format(System.Globalization.CultureInfo.InvariantCulture,
                 "JobProcessorConfigurationClient: Generated Uri based on IP for processor {0} on machine {1}: {2}.", processor.IApplicationId, processor.ComputerName, uri);
-            LoggerHelper.Logger.LogDebug(message2);
+            LoggerHelper.Logger.LogDebug(generatedUriMessage);
             return true;                  
         }
 
@@ -365,8 +365,7 @@ namespace JobProcessors.Services.Common
 
             EndpointAddress address = new EndpointAddress(endpoint);
 
-            ChannelFactory<T> channelFactory = new ChannelFactory<T>(binding, address);
-            return channelFactory;
+            return new ChannelFactory<T>(binding, address);
         }
 
         #endregion
